@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+using System.IO;
+using System.Text;
+using UnityEngine.UI;
+
+public class capcha : MonoBehaviour {
+
+	string server = "http://203.0.113.10:81/capcha/capcha.php";
+	string url = "http://203.0.113.10:81/capcha/capcha/";
+
+	public Image img;
+
+	public controler control;
+
+
+	public void getcapcha(){
+	}
+	public void getimg(string s){
+	}
+
+	/// <summary>
+	/// On success the response text is passed to getimg and stored as control.capcha. On error
+	/// nothing changes.
+	/// </summary>
+	public IEnumerator connect(string sub_url)
+    {
+
+		UTF8Encoding encoding = new UTF8Encoding();
+        string url = server;
+		WWW www = new WWW(url);
+        yield return www;
+        if (www.error == null)
+        {
+			getimg(www.text);
+			control.capcha = www.text;
+        }
+
+
+    }
+	public IEnumerator getimgserver(string url){
+		WWW www = new WWW(url);
+		yield return www;
+
+		// Assumes the response is an image. The pivot is the bottom-left corner.
+		img.sprite = Sprite.Create (www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+	}
+}

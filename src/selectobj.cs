@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class selectobj : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

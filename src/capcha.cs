@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 public class capcha : MonoBehaviour {
 
-	string server = "http://203.0.113.10:81/capcha/capcha.php";
-	string url = "http://203.0.113.10:81/capcha/capcha/";
+	public string server = "http://203.0.113.10:81/capcha/capcha.php";
+	public string url = "http://203.0.113.10:81/capcha/capcha/";
 
 	public Image img;
 
@@ -15,8 +15,10 @@ public class capcha : MonoBehaviour {
 
 
 	public void getcapcha(){
+		StartCoroutine(connect(string.Empty));
 	}
 	public void getimg(string s){
+		StartCoroutine(getimgserver(url+s));
 	}
 
 	/// <summary>

@@ -1192,7 +1192,7 @@ public class geteventdata : MonoBehaviour {
 				control.honors[16].text=control.username.win.ToString();
 				
 				
-				control.gpt[24].GetComponent<InputField>().text=control.ingame+control.username.username;
+				control.gpt[24].GetComponent<InputField>().text=control.invitelink+control.username.username;
 				
 				control.username.level=Convert.ToInt32(mmm["level"].ToString());
 				control.connection();
@@ -1466,8 +1466,8 @@ public class geteventdata : MonoBehaviour {
 				ibox = Instantiate(control.sampleinvite, new Vector3(1, 0, 0), Quaternion.identity);
 				ibox.transform.SetParent(sample.transform, false);
 				ibox.GetComponent<RectTransform>().sizeDelta=control.sampleinvite.GetComponent<RectTransform>().sizeDelta;
-				ibox.GetComponent<roomibox>().set(Convert.ToInt32(col["hand"].ToString()),Convert.ToInt32(col["price"].ToString()),Convert.ToInt32(col["comm"].ToString()));
-				ibox.GetComponent<roomibox>().con=Convert.ToInt32(col["num"].ToString());
+				ibox.GetComponent<roombox>().set(Convert.ToInt32(col["hand"].ToString()),Convert.ToInt32(col["price"].ToString()),Convert.ToInt32(col["comm"].ToString()));
+				ibox.GetComponent<roombox>().con=Convert.ToInt32(col["num"].ToString());
 				ibox.GetComponent<Text>().text=col["price"].ToString()+"T/"+col["hand"].ToString()+"h";
 				ibox.transform.localScale=control.sampleinvite.GetComponent<RectTransform>().localScale;
 				sample.transform.parent.gameObject.SetActive(false);

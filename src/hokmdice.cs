@@ -354,9 +354,7 @@ public class hokmdice : MonoBehaviour
             }
             else
             {
-                // Uses >0 here but >-1 for the die-1 branch, so a landing on row 0 is not counted
-                // in this branch.
-                if(numrow-control.dicenumber[0]>0)
+                if(numrow-control.dicenumber[0]>-1)
                 {
                     rows[numrow-control.dicenumber[0]].nownumberpawn++;
                     if(rows[numrow-control.dicenumber[0]].nownumberpawn==1)

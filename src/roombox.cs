@@ -5,6 +5,7 @@ public class roombox : MonoBehaviour {
 	public int hand;
 	public int price;
 	public int comm;
+	public int con;
 	public UI.Text [] tx;
 	public void set(int Hand,int Price,int Comm){
 		hand = Hand;

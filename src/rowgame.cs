@@ -8,13 +8,14 @@ public class rowgame : MonoBehaviour {
 	public GameObject[] checker;
 	public string s,s1;
 	public controler control;
+	public film movie;
 	int money,hand,now;
 	public void click()
 	{
 		controler c=GameObject.Find("controler").GetComponent<controler>();
 		c.listchat(index.ToString());
         c.nowticket = index.ToString();
-		if(PlayerPrefs.GetInt("lang")==0)
+		if(PlayerPrefs.GetInt("lang")==1)
 		{
 				if(s1=="0")
 				{
@@ -27,7 +28,7 @@ public class rowgame : MonoBehaviour {
 					
 				}
 		}
-		if(PlayerPrefs.GetInt("lang")==1)
+		if(PlayerPrefs.GetInt("lang")==0)
 		{
  
 			PersianMaker pm = new PersianMaker();
@@ -87,6 +88,9 @@ public class rowgame : MonoBehaviour {
  
 	public void play_video()
 	{
+		controler c=GameObject.Find("controler").GetComponent<controler>();
+		movie.gameObject.SetActive(true);
+		movie.getfile(c.filmurl+tx[4].text);
 	}
 	public void set_ticket(string num,string title,string topic,string prority,string time,string text,string close)
 	{
@@ -107,7 +111,7 @@ public class rowgame : MonoBehaviour {
 		tx[5].text=fill;
 		checker[0].GetComponent<Image>().fillAmount=float.Parse(fill)/float.Parse(title);
 		string x=string.Empty;
-		if(PlayerPrefs.GetInt("lang")==0)
+		if(PlayerPrefs.GetInt("lang")==1)
 		{
 		if(time=="0")x="pending";
 		if(time=="1")x="accepted";
@@ -115,7 +119,7 @@ public class rowgame : MonoBehaviour {
 		if(time=="3")x="rejected without return money";
 		if(Convert.ToInt32(fill)>0 && Convert.ToInt32(fill)<Convert.ToInt32(title))x="in process";
 		}
-		if(PlayerPrefs.GetInt("lang")==1)
+		if(PlayerPrefs.GetInt("lang")==0)
 		{
 			if(time=="0")x="در انتظار";
 			if(time=="1")x="پذیرفته شد";

@@ -35,7 +35,7 @@ public class tournoment : MonoBehaviour {
 	}
 	void alarm(string s1,string s2)
 	{
-		if(PlayerPrefs.GetInt("lang")==1)
+		if(PlayerPrefs.GetInt("lang")==0)
 		{
 			tmalarms.text=s1;
 			tmalarms.GetComponent<persian_text>().checkme();

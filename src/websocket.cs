@@ -71,10 +71,10 @@ public class websocket : MonoBehaviour {
 	protected virtual void Update () {
 		string s;
 		while (inbox.TryDequeue(out s)) {
-			getdata(s);
+			deliver(s);
 		}
 	}
-	protected virtual void getdata(string s){
+	protected virtual void deliver(string s){
 		GameObject.Find("controler").GetComponent<geteventdata>().getdata(s);
 	}
 }

@@ -91,7 +91,7 @@ public class websocketenfegar : websocket {
 			}
 		}
 	}
-	protected override void getdata(string s){
+	protected override void deliver(string s){
 		GameObject.Find("controler").GetComponent<geteventdata>().getdata2(s);
 	}
 	// The multiplier of the running round: 1.00 at the start, growing 7% a second.

@@ -161,6 +161,19 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			var found = new List<T>();
+			foreach (var c in components)
+			{
+				if (c is T t)
+				{
+					found.Add(t);
+				}
+			}
+			return found.ToArray();
+		}
+
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));

@@ -230,9 +230,12 @@ public static class scene
 		c.lang.list_imageFA = sprites("persian flag", 2);
 		c.lang.list_text = all<Text>("lang text", 2, c.lang.transform);
 		c.lang.list_textEN = new[] { "play", "wallet" };
+		c.lang.list_text[0].text = "play";
+		c.lang.list_text[1].text = "wallet";
 		c.lang.list_textFA = new[] { "بازی", "کیف پول" };
 		c.lang.list_input = all<InputField>("lang input", 1, c.lang.transform);
 		c.lang.list_input[0].placeholder = make<Text>("lang input placeholder", c.lang.transform);
+		c.lang.list_input[0].placeholder.GetComponent<Text>().text = "username";
 		c.lang.list_inputEN = new[] { "username" };
 		c.lang.list_inputFA = new[] { "نام کاربری" };
 		c.lang.list_errorEN = new string[120];
@@ -465,7 +468,8 @@ public static class scene
 			item.img = make<Image>("itemavatar " + type + " preview", item.transform);
 			item.GetComponent<Image>().sprite = sprites(type, 2)[1];
 		}
-		GameObject[] steps = many("guid", 7);
+		GameObject[] steps = many("guid", 7, null, false);
+		steps[0].SetActive(true);
 		foreach (GameObject step in steps)
 		{
 			step.AddComponent<guid>().gp = steps;

@@ -68,10 +68,11 @@ public sealed class play : IDisposable
 		}
 	}
 
-	// frames until the condition holds (or five seconds pass); the condition's value
+	// frames until the condition holds (or the seconds pass in real time); the condition's value
 	public bool until(Func<bool> done, float seconds = 5)
 	{
-		for (float t = 0; t < seconds && !done(); t += 0.02f)
+		var clock = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && clock.Elapsed.TotalSeconds < seconds)
 		{
 			Engine.Step(0.02f);
 			Thread.Sleep(5);

@@ -351,7 +351,11 @@ public class jobs
 		crash.Command("{'key':'loginenfegar','result':'1','money':'900','username':'ali'}");
 		Assert.True(g.until(() => g.c.enfegar.chip.text == "900"));
 		Assert.True(g.c.enfegar.beep);
+		crash.Command("{'key':'setbet','result':'0','username':'ali','bet':'100'}");
+		g.run(1);
+		Assert.Equal("900", g.c.enfegar.chip.text);
 		crash.Command("{'key':'setbet','result':'1','username':'ali','bet':'100'}");
+		Assert.True(g.until(() => g.c.enfegar.chip.text == "800"));
 		crash.Command("{'key':'startgame','gamenumber':'5'}");
 		Assert.True(g.until(() => g.c.enfegar.intime > 1));
 		Assert.NotEqual("1.00x", g.c.enfegar.number[0].text);
@@ -361,7 +365,13 @@ public class jobs
 		Assert.True(g.until(() => g.c.enfegar.status == "pregame"));
 		Assert.Equal("3.10x  bet 100  stop 2", g.c.enfegar.history[0].text);
 		g.find("chatoption (0)").SendMessage("chat");
+		Assert.True(g.until(() => crash.Received().Any(l => l.Contains("'key':'newchat','username':'ali','message':'hello'"))));
+		crash.Command("{'key':'newchat','username':'ali','message':'hello'}");
 		Assert.True(g.until(() => g.c.enfegar.chatlines[9].text == "ali: hello"));
+		// the keep-alive: beeps answered for more than 15 seconds keep the disconnect panel hidden
+		g.run(20);
+		Assert.False(g.c.enfegar.disconnect.activeSelf);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]

@@ -40,7 +40,7 @@ public sealed class play : IDisposable
 
 	public server.relay startcrash()
 	{
-		crash = global::server.relay.Start(int.Parse(crashaddress.Split(':')[2].TrimEnd('/')));
+		crash = global::server.relay.Start(int.Parse(crashaddress.Split(':')[2].TrimEnd('/')), true);
 		return crash;
 	}
 

@@ -1,4 +1,5 @@
 // A plain stand-in for the game's servers: starts the relay and hands it the operator's stdin lines. No game rules.
+// Arguments: the port, then `crash` for the crash-game server.
 using System;
 using System.Threading;
 
@@ -9,7 +10,7 @@ namespace server
 		public static void Main(string[] args)
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
-			relay r = relay.Start(port);
+			relay r = relay.Start(port, args.Length > 1 && args[1] == "crash");
 			Console.Out.WriteLine("listening on http://127.0.0.1:" + port);
 			Console.Out.Flush();
 			string line;

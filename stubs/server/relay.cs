@@ -1,5 +1,6 @@
 // A plain stand-in for the game's servers: HTTP pages answered from queues the operator fills, and a websocket relay
 // that sends every text to every client. No game rules: the operator (stdin or a test calling Command) plays the server.
+// As the crash-game server (crash), a client's text is only printed, and a beep is answered to its sender alone.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -24,15 +25,16 @@ namespace server
 	{
 		public List<string> received = new List<string>();
 		public int clients;
+		bool crash;
 		WebApplication app;
 		CancellationTokenSource stopping = new CancellationTokenSource();
 		ConcurrentDictionary<string, ConcurrentQueue<string>> answers = new ConcurrentDictionary<string, ConcurrentQueue<string>>();
 		ConcurrentDictionary<WebSocket, SemaphoreSlim> sockets = new ConcurrentDictionary<WebSocket, SemaphoreSlim>();
 
 		// starts listening on 127.0.0.1:port and returns once it accepts connections
-		public static relay Start(int port)
+		public static relay Start(int port, bool crash = false)
 		{
-			relay r = new relay();
+			relay r = new relay { crash = crash };
 			WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
 			builder.Logging.ClearProviders();
 			builder.Services.AddSingleton<IHostLifetime, quietlifetime>();
@@ -171,7 +173,14 @@ namespace server
 					if (r.MessageType == WebSocketMessageType.Text)
 					{
 						Print("WS " + text);
-						await Broadcast(text);
+						if (!crash)
+						{
+							await Broadcast(text);
+						}
+						else if (text.Contains("'key':'beep'"))
+						{
+							await Broadcast("{'key':'beep','result':'1'}", ws);
+						}
 					}
 				}
 			}
@@ -187,12 +196,16 @@ namespace server
 			}
 		}
 
-		// sends the text to every connected client, one send at a time per client
-		async Task Broadcast(string text)
+		// sends the text to every connected client (or to the one given), one send at a time per client
+		async Task Broadcast(string text, WebSocket only = null)
 		{
 			byte[] bytes = Encoding.UTF8.GetBytes(text);
 			foreach (KeyValuePair<WebSocket, SemaphoreSlim> s in sockets.ToArray())
 			{
+				if (only != null && s.Key != only)
+				{
+					continue;
+				}
 				await s.Value.WaitAsync();
 				try
 				{

@@ -138,6 +138,8 @@ public static class scene
 			shaped(c.gpt[i]);
 		}
 		c.gpt[42].transform.SetParent(ui("invite list", panels, false).transform, false);
+		c.gpt[14].transform.SetParent(c.gpt[4].transform, false);
+		c.gpt[14].SetActive(true);
 		c.gpt[14].AddComponent<winlossbox>().box = many("winlossbox", 2, c.gpt[14].transform, false);
 		invitebox invite = c.gpt[43].AddComponent<invitebox>();
 		invite.username = make<Text>("invite username", invite.transform);
@@ -256,6 +258,7 @@ public static class scene
 		c.addboard.url = new[] { "", "", "" };
 		c.addboard.urlimg = new[] { "", "", "" };
 		c.Poyan = make<poyan>("poyan");
+		c.poyancontrol = true;
 		c.Poyan.led = all<Image>("poyan led", 2, c.Poyan.transform);
 		c.Poyan.gamenumber = c.Poyan.GetComponent<Text>();
 		c.Poyan.diact = many("poyan button", 2, c.Poyan.transform);

@@ -203,10 +203,9 @@ public class controler : MonoBehaviour {
 		credentials();
 		weber.webconnect("readyroom");
 	}
-	// the lobby's lists are asked again whenever the menu comes back
+	// the waiting rooms are asked again whenever the menu comes back (the boards come once, at sign-in)
 	public void dore(int n){
 		if (username.username != null) {
-			getboards();
 			checkwaitingroomb();
 		}
 	}

@@ -9,7 +9,7 @@ public class jobs
 	[Fact]
 	public void startup_asks_for_information_and_takes_what_it_names()
 	{
-		using var g = new play();
+		using var g = new play(play.information.Replace("'poyanact':'1'", "'poyanact':'0'"));
 		Assert.Contains("version=1.0", g.posts("information").Single());
 		Assert.StartsWith("ws://127.0.0.1:", g.c.webs.websaddress);
 		Assert.Equal(g.address, g.c.webb.server);
@@ -18,6 +18,7 @@ public class jobs
 		Assert.Equal(10000, g.c.enfegar.maxbet);
 		Assert.False(g.c.gpt[92].GetComponent<Button>().interactable);
 		Assert.False(g.c.gpt[91].GetComponent<Button>().interactable);
+		Assert.False(g.c.Poyan.diact[1].GetComponent<Button>().interactable);
 	}
 
 	[Fact]
@@ -149,7 +150,7 @@ public class jobs
 		Assert.Equal("5", g.c.roomBox[1].tx[1].text);
 		Assert.Equal(1, g.c.gpt[42].transform.GetChild(1).GetComponent<roombox>().con);
 		g.msg("{'key':'readyroom','data':[{'room':'reza','username':'reza','money':'1000','hand':'3'}]}");
-		Assert.Equal("roomibox", g.c.roomBox[0].GetComponent<Animation>().clip);
+		Assert.True(g.c.roomBox[0].GetComponent<Animation>().isPlaying);
 		Assert.False(g.c.roomBox[1].GetComponent<Animation>().isPlaying);
 		Transform list = g.find("mother_waiting").transform;
 		rowgame waiting = list.GetChild(0).GetComponent<rowgame>();
@@ -212,7 +213,7 @@ public class jobs
 		g.msg("{'key':'win','username':'ali','mars':'0','ramz':'r9'}");
 		Assert.Equal(5900, g.c.username.money);
 		Assert.Equal("5900", g.text("mymoney (0)"));
-		Assert.True(g.c.gpt[14].GetComponent<winlossbox>().box[1].activeSelf);
+		Assert.True(g.c.gpt[14].GetComponent<winlossbox>().box[1].activeInHierarchy);
 		Assert.Equal("You win!", g.c.gpt[3].GetComponent<Text>().text);
 		Assert.Equal(8, g.c.username.play);
 		Assert.False(g.c.ingame);
@@ -489,10 +490,17 @@ public class jobs
 		Assert.Equal("chartlineend", g.find("coder").GetComponent<Animation>().clip);
 		g.c.Poyan.diactive();
 		Assert.False(g.c.Poyan.diact[1].GetComponent<Button>().interactable);
+		string boards = "listboards {'key':'listboards','0':\"{'num':'0','hand':'3','price':'1000','comm':'10'}\"}";
+		g.queue(boards);
+		g.queue(boards);
 		g.login();
+		Assert.True(g.until(() => g.c.gpt[42].transform.childCount == 1));
 		g.find("mbtn").SetActive(false);
 		g.find("mbtn").SetActive(true);
-		Assert.True(g.until(() => g.posts("listboards").Length == 2));
+		Assert.True(g.until(() => g.posts("readyroom").Length == 2));
+		g.run(0.5f);
+		Assert.Single(g.posts("listboards"));
+		Assert.Equal(1, g.c.gpt[42].transform.childCount);
 	}
 
 	[Fact]

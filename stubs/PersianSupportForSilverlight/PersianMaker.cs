@@ -166,7 +166,13 @@ namespace PersianSupportForSilverlight
 			return b.ToString();
 		}
 
-		// reverses the line, keeping runs of Latin letters and digits in their own order
+		// a sign that stands before or after a number and goes with it
+		static bool numbersign(string s, int j)
+		{
+			return "#$%+-".IndexOf(s[j]) >= 0 && ((j + 1 < s.Length && isdigit(s[j + 1])) || (j > 0 && isdigit(s[j - 1])));
+		}
+
+		// reverses the line, keeping runs of Latin letters and digits (with their signs) in their own order
 		static string reorder(string s)
 		{
 			List<string> parts = new List<string>();
@@ -174,7 +180,7 @@ namespace PersianSupportForSilverlight
 			while (i < s.Length)
 			{
 				int j = i;
-				while (j < s.Length && (isltr(s[j]) || (j > i && ".,:/-".IndexOf(s[j]) >= 0 && isdigit(s[j - 1]) && j + 1 < s.Length && isdigit(s[j + 1]))))
+				while (j < s.Length && (isltr(s[j]) || numbersign(s, j) || (j > i && ".,:/-".IndexOf(s[j]) >= 0 && isdigit(s[j - 1]) && j + 1 < s.Length && isdigit(s[j + 1]))))
 				{
 					j++;
 				}

@@ -32,6 +32,7 @@ public class jobs
 		Assert.Equal("http://invite/ali", g.c.gpt[24].GetComponent<InputField>().text);
 		Assert.Equal("1|0|2|3", g.c.username.avatar);
 		Assert.True(g.posted("listboards"));
+		Assert.True(g.posted("readyroom"));
 		Assert.Contains("username=ali&password=secret", g.posts("readyroom").Single());
 	}
 

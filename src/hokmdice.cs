@@ -364,8 +364,7 @@ public class hokmdice : MonoBehaviour
                 }
             }
             Debug.Log(rows[numrow].nowcolor+"/ "+rows[numrow].nownumberpawn);
-            // Zeroing a die hides it from dicesentence's bear-off loop; it is restored right
-            // after.
+            // The played die is zeroed while the other is tried; it is restored right after.
             control.dicenumber[0]=0;
             for(i=0;i<24;i++)
             {
@@ -593,37 +592,31 @@ public class hokmdice : MonoBehaviour
                     }
                     if(i==18)
                     {
-                        // Reads four dice entries, so control.dicenumber must have length at least
-                        // 4 (doubles use slots 2 and 3).
-                        for(int d=0;d<4;d++)
+                        if(dice>0 && con==24-dice)
                         {
-                            if(control.dicenumber[d]>0 && con==24-control.dicenumber[d])
+                            if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2 || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
                             {
-                                if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2 || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
+                                return true;
+                            }
+                        }
+                        // Overshooting roll: allowed only if no own checker sits on a row
+                        // between 18 and con.
+                        if(dice>0 && con>24-dice)
+                        {
+                            for(closed=18;closed<con;closed++)
+                            {
+                                if(rows[closed].nowcolor==control.myturn)
                                 {
-                                    return true;
+                                    break;
                                 }
                             }
-                            // Overshooting roll: allowed only if no own checker sits on a row
-                            // between 18 and con.
-                            if(control.dicenumber[d]>0 && con>24-control.dicenumber[d])
+                        }
+                        // closed starts at 0, so this passes only after the scan above reached con.
+                        if(closed==con)
+                        {
+                            if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2 || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
                             {
-                                for(closed=18;closed<con;closed++)
-                                {
-                                    if(rows[closed].nowcolor==control.myturn)
-                                    {
-                                        break;
-                                    }
-                                }
-                            }
-                            // closed starts at 0 for each die, so this passes only after the scan
-                            // above reached con.
-                            if(closed==con)
-                            {
-                                if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2 || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
-                                {
-                                    return true;
-                                }
+                                return true;
                             }
                         }
                     }
@@ -632,7 +625,7 @@ public class hokmdice : MonoBehaviour
             // Mirror of white bear-off for black, with home in rows 0..5.
             if(control.myturn=="black")
             {
-                int closed=0;
+                int closed=-1;
                 if(con<6)
                 {
                     for(i=6;i<24;i++)
@@ -644,36 +637,32 @@ public class hokmdice : MonoBehaviour
                     }
                     if(i==24)
                     {
-                        for(int d=0;d<4;d++)
+                        if(dice>0 && con==dice-1)
                         {
-                            if(control.dicenumber[d]>0 && con==control.dicenumber[d]-1)
+                            if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2 || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
                             {
-                                if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2 || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
+                            Debug.Log("here");
+                                return true;
+                            }
+                        }
+                        if(dice>0 && con<dice-1)
+                        {
+                            for(closed=6;closed>con;closed--)
+                            {
+                                if(rows[closed].nowcolor==control.myturn)
                                 {
-                                Debug.Log("here");
-                                    return true;
+                                    break;
                                 }
                             }
-                            if(control.dicenumber[d]>0 && con<control.dicenumber[d]-1)
-                            {
-                                for(closed=6;closed>con;closed--)
-                                {
-                                    if(rows[closed].nowcolor==control.myturn)
-                                    {
-                                        break;
-                                    }
-                                }
-                            }
+                        }
 
-                            if(closed==con)
+                        if(closed==con)
+                        {
+                            if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2  || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
                             {
-                                if((control.forbiddenpawn==null) || (control.forbiddenpawn!=null && control.forbiddenpawn.GetComponent<row>().number!=numrow2  || control.forbiddenpawn.GetComponent<row>().nownumberpawn()>1))
-                                {
-                                Debug.Log("here");
-                                    return true;
-                                }
+                            Debug.Log("here");
+                                return true;
                             }
-
                         }
                     }
                 }

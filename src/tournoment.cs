@@ -480,6 +480,7 @@ public class tournoment : MonoBehaviour {
 				if(con==2)
 				{
 				win(temp[index[0]],temp[index[1]]);
+				break;
 				}
 			}
 			con=0;
@@ -493,6 +494,7 @@ public class tournoment : MonoBehaviour {
 				if(con==2)
 				{
 				win(temp[index[0]],temp[index[1]]);
+				break;
 				}
 			}
 			for (int i = 0; i < 8; i++)

@@ -456,6 +456,7 @@ public static class scene
 		chater talk = make<chater>("chater");
 		talk.chat_text = ui("chat_text", talk.transform, false);
 		talk.control = c;
+		talk.number = 5;
 		foreach (string index in new[] { "passwordchange", "phonechange", "emailchange" })
 		{
 			profileeditor editor = make<profileeditor>(index + " editor");

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class chater : MonoBehaviour {
     public GameObject chat_text;
     bool check;
-    int number;
+    public int number;
 
     public controler control;
     /// <summary>

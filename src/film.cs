@@ -105,7 +105,7 @@ public class film : MonoBehaviour {
             {
                 break;
             }
-           if (line[a] == "move")
+           if (line[a].Trim() == "move")
             {
                   dice(line[a+4]);
                   setboard(line[a+1]);
@@ -131,11 +131,13 @@ public class film : MonoBehaviour {
               }
               else
               {
-                    // Each text line becomes one entry; playback starts as soon as the file is
-                    // split.
+                    // Each text line becomes one entry; playback starts from the first line as soon
+                    // as the file is split.
                     line = w.text.Split('\n');
+                    linecontrol = 0;
                     play = true;
               }
+              w.Dispose();
     }
 
     void dice(string dice)

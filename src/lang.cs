@@ -28,8 +28,9 @@ public class lang : MonoBehaviour
             list_image[i].sprite=list_imageFA[i];
         }
         PersianSupportForSilverlight.PersianMaker PersianMaker = new PersianSupportForSilverlight.PersianMaker();
-            // Saves the current texts as English before overwriting, so changeEN restores whatever
-            // was shown, not the inspector values.
+            // While English is shown (its checkbox on), saves the current texts as English before
+            // overwriting, so changeEN restores whatever was shown, not the inspector values.
+            if(checkbox[1].activeSelf)
             for(int i=0;i<list_text.Length;i++)
         {
             list_textEN[i]=list_text[i].text;
@@ -42,6 +43,7 @@ public class lang : MonoBehaviour
             // on one line.
             list_text[i].text=PersianMaker.ToPersian(list_text[i].text).Replace("\n",string.Empty);
         }
+        if(checkbox[1].activeSelf)
         for(int i=0;i<list_input.Length;i++)
         {
             list_inputEN[i]=list_input[i].placeholder.GetComponent<Text>().text;

@@ -17,7 +17,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
 
@@ -68,6 +68,13 @@ namespace UnityEngine
 			{
 				task.Wait();
 			}
+		}
+
+		// lets the downloaded bytes go
+		public void Dispose()
+		{
+			Wait();
+			body = new byte[0];
 		}
 
 		public bool isDone

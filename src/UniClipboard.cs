@@ -8,7 +8,11 @@ public class UniClipboard {
 	private static IBoard board {
 		get{
 			if (_board == null) {
+#if UNITY_ANDROID && !UNITY_EDITOR
 				_board = new AndroidBoard();
+#else
+				_board = new EditorBoard();
+#endif
 			}
 			return _board;
 		}

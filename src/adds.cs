@@ -24,11 +24,12 @@ public class adds : MonoBehaviour {
             {
                 WWW imageURLWWW = new WWW(urlimg[i]);
                 yield return imageURLWWW;
-                if (imageURLWWW.texture != null)
+                Texture2D texture = imageURLWWW.texture;
+                if (texture != null)
                 {
                     Sprite spri = new Sprite();
                     // Uses the whole texture with the pivot at the bottom-left corner.
-                    spri = Sprite.Create(imageURLWWW.texture, new Rect(0, 0, imageURLWWW.texture.width, imageURLWWW.texture.height), new Vector2(0, 0));
+                    spri = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
                     ads[i].sprite = spri;
                 }
                 yield return null;

@@ -45,6 +45,7 @@ public class capcha : MonoBehaviour {
 		yield return www;
 
 		// Assumes the response is an image. The pivot is the bottom-left corner.
-		img.sprite = Sprite.Create (www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+		Texture2D texture = www.texture;
+		img.sprite = Sprite.Create (texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 	}
 }

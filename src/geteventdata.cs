@@ -2105,7 +2105,7 @@ public class geteventdata : MonoBehaviour {
 
 					if(control.dicecontrol){
 						Debug.Log("dice roll");
-						if(Convert.ToInt32(mmm["dice1"].ToString())!=0 && Convert.ToInt32(mmm["dice1"].ToString())!=0){
+						if(Convert.ToInt32(mmm["dice1"].ToString())!=0 && Convert.ToInt32(mmm["dice2"].ToString())!=0){
 							control.dicecontrol=false;
 						}
 

@@ -117,6 +117,7 @@ public class jobs
 		Assert.NotEqual("بازی", g.c.lang.list_text[0].text);
 		Assert.Equal(0, PlayerPrefs.GetInt("lang"));
 		Assert.True(g.c.lang.checkbox[0].activeSelf);
+		g.find("lang").SendMessage("changefa");
 		g.find("lang").SendMessage("changeEN");
 		Assert.Equal("play", g.c.lang.list_text[0].text);
 		Assert.Equal("username", g.c.lang.list_input[0].placeholder.GetComponent<Text>().text);
@@ -229,6 +230,8 @@ public class jobs
 		Assert.True(g.until(() => g.c.gpt[54].GetComponent<Image>().sprite != null));
 		Assert.Equal("emoji 3", g.c.gpt[54].GetComponent<Image>().sprite.name);
 		Assert.Contains("'otherusername':'reza','num':'3'", g.sent("emoji").Single());
+		g.find("chater").SendMessage("clickdice");
+		Assert.True(g.find("chat_text").activeSelf);
 		g.find("chat_text").GetComponent<InputField>().text = "salam";
 		g.find("chater").SendMessage("sendchat");
 		Assert.True(g.posted("chattext"));
@@ -275,6 +278,13 @@ public class jobs
 		Assert.True(g.until(() => g.count(0) == 2, 5));
 		Assert.Equal(2, g.count(23));
 		Assert.Equal("black", g.c.rows[23].nowcolor());
+		// a second file, with CRLF line ends, played from its first move to its second, then backward
+		g.queue("film/13 head\r\nmove\r\n1*white*0*2*white*2*0*x*0\r\nx\r\nx\r\n3|5\r\nmove\r\n1*white*2*2*white*0*0*x*0\r\nx\r\nx\r\n2|1\r\n");
+		row.movie.getfile(g.c.filmurl + "13");
+		Assert.True(g.until(() => g.count(2) == 2, 5));
+		Assert.True(g.until(() => g.count(1) == 2 && g.count(2) == 0, 5));
+		row.movie.speeddown();
+		Assert.True(g.until(() => g.count(2) == 2 && g.count(1) == 0, 5));
 	}
 
 	[Fact]

@@ -43,6 +43,10 @@ public class rules
 		g.board("white", (16, 1, "white"), (20, 1, "white"), (23, 2, "black"));
 		g.dice(1, 6);
 		Assert.Equal(1, g.c.hkm.claculate(17));
+		// the 4 bears off the checker on 21 and the 1 does not: with 22 closed, only the 4 first leaves a second move
+		g.board("white", (18, 1, "white"), (20, 1, "white"), (22, 2, "black"));
+		g.dice(1, 4);
+		Assert.Equal(1, g.c.hkm.claculate(21));
 	}
 
 	[Fact]
@@ -226,6 +230,30 @@ public class rules
 		Assert.Equal(new PersianSupportForSilverlight.PersianMaker().ToPersian("بررسی مرحله بعد"), g.text("tmalarms"));
 		Assert.False(tm.checkwinduplicate("win a1"));
 		Assert.True(tm.checkwinduplicate("win a1"));
+	}
+
+	[Fact]
+	public void round_two_gives_one_win_when_players_of_a_half_stop_answering()
+	{
+		using var g = new play();
+		g.login();
+		tournoment tm = g.c.tm;
+		tm.start(1000);
+		tm.lottery(new[] { "ali", "a1", "a2", "a3", "a4", "a5", "a6", "a7" }.Select(n => new PhotonPlayer(n)).ToArray(), 2);
+		// round two: ali, a3 and a6 of the first half have sent no alive for more than twenty ticks
+		tm.rand = 2;
+		tm.alivecont = 30;
+		for (int i = 0; i < 8; i++)
+		{
+			tm.alive[i] = i < 3 ? 0 : 30;
+		}
+		tm.timer = 11;
+		g.run(0.1f);
+		Assert.Empty(Engine.errors);
+		Assert.True(g.until(() => g.sent("winintm").Length > 0));
+		g.run(0.5f);
+		Assert.Single(g.sent("winintm"));
+		Assert.Equal("ali", g.c.boxtm[6].GetComponent<boxtm>().username[0].text);
 	}
 
 	[Fact]

@@ -43,7 +43,7 @@ public class rules
 		g.board("white", (16, 1, "white"), (20, 1, "white"), (23, 2, "black"));
 		g.dice(1, 6);
 		Assert.Equal(1, g.c.hkm.claculate(17));
-		// the 4 bears off the checker on 21 and the 1 does not: with 22 closed, only the 4 first leaves a second move
+		// the 4 bears off the checker on 21 and the 1 does not: with 23 closed, only the 4 first leaves a second move
 		g.board("white", (18, 1, "white"), (20, 1, "white"), (22, 2, "black"));
 		g.dice(1, 4);
 		Assert.Equal(1, g.c.hkm.claculate(21));

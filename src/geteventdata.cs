@@ -25,7 +25,7 @@ public class geteventdata : MonoBehaviour {
      
     }
 	public void getdata (string s) {
-	    bool til=false;
+	    bool stop=false;
 		if(firstlogin==0){
 			control.Cap[0].getcapcha();
 			firstlogin=1;
@@ -37,9 +37,9 @@ public class geteventdata : MonoBehaviour {
 
 
 
-		JsonData mmm;
+		JsonData message;
 		try{
-			mmm =JsonMapper.ToObject(s);
+			message =JsonMapper.ToObject(s);
 		}catch(Exception E){
 			Debug.Log("not"+E);
             if (s.Contains("order") && s.Contains("checkwin"))
@@ -49,71 +49,71 @@ public class geteventdata : MonoBehaviour {
                  
 			control.gpt[35].SetActive(false);
             
-            til =true;
+            stop =true;
 			return;
 		}
 		if(s.Length<1){
-			til=true;
+			stop=true;
 		}
-		if(til)
+		if(stop)
 		{
 			return;
 		}
-		if(mmm["key"].ToString()=="newobserve"){
+		if(message["key"].ToString()=="newobserve"){
 			if(control.nowturn!=control.myturn){
-				control.sendmap(mmm["username"].ToString());
+				control.sendmap(message["username"].ToString());
 			}
-			control.guest.Add(mmm["username"].ToString());
+			control.guest.Add(message["username"].ToString());
 			control.observerControl.addsee ();
 		}
-		if(mmm["key"].ToString()=="outobserv"){
+		if(message["key"].ToString()=="outobserv"){
 			control.observerControl.decsee ();
-			control.guest.Remove(mmm["username"].ToString());
+			control.guest.Remove(message["username"].ToString());
 		}
-		if(mmm["key"].ToString()=="readyroom"){
+		if(message["key"].ToString()=="readyroom"){
 			try {
 				
 
-				JsonData asd;
+				JsonData rooms;
 
 
 				int[] list = new int[20];
-				int sdf=0;
+				int found=0;
 				for(int i=0;i<control.roomBox.Length;i++)
 				{
 					list[i]=0;
 				}
 	
-				asd=mmm["data"];
-				control.wr.getlist(asd);
+				rooms=message["data"];
+				control.wr.getlist(rooms);
 
 
-				for(int i=0;i<asd.Count;i++){
-					sdf=1;
+				for(int i=0;i<rooms.Count;i++){
+					found=1;
 				    for(int j=0;j<control.roomBox.Length;j++){
-					if(System.Convert.ToUInt32(asd[i]["money"].ToString()+asd[i]["hand"].ToString()) == System.Convert.ToUInt32(control.roomBox[j].price.ToString()+control.roomBox[j].hand.ToString())) {
+					if(System.Convert.ToUInt32(rooms[i]["money"].ToString()+rooms[i]["hand"].ToString()) == System.Convert.ToUInt32(control.roomBox[j].price.ToString()+control.roomBox[j].hand.ToString())) {
 						list[j]=1;
 					}
 					}
 				}
 
-				if(sdf==0){
-					for(int fggdfdfg=0;fggdfdfg<control.roomBox.Length;fggdfdfg++)
+				if(found==0){
+					for(int i=0;i<control.roomBox.Length;i++)
 					{
-						control.roomBox[fggdfdfg].gameObject.GetComponent<Animation>().Stop();
-						control.roomBox[fggdfdfg].gameObject.transform.localScale= new Vector3(1f,1f,1f);
+						control.roomBox[i].gameObject.GetComponent<Animation>().Stop();
+						control.roomBox[i].gameObject.transform.localScale= new Vector3(1f,1f,1f);
 					}
 				}else
 				{
-				for(int fggdfdfg=0;fggdfdfg<control.roomBox.Length;fggdfdfg++)
+				for(int i=0;i<control.roomBox.Length;i++)
 				{
-					if(list[fggdfdfg]==1)
+					if(list[i]==1)
 					{
-						control.roomBox[fggdfdfg].gameObject.GetComponent<Animation>().Play("roomibox");
+						control.roomBox[i].gameObject.GetComponent<Animation>().Play("roomibox");
 					}else
 					{
-						control.roomBox[fggdfdfg].gameObject.GetComponent<Animation>().Stop();
-						control.roomBox[fggdfdfg].gameObject.transform.localScale= new Vector3(1f,1f,1f);
+						control.roomBox[i].gameObject.GetComponent<Animation>().Stop();
+						control.roomBox[i].gameObject.transform.localScale= new Vector3(1f,1f,1f);
 					}
 				}
 				}
@@ -124,7 +124,7 @@ public class geteventdata : MonoBehaviour {
 
 			
 		}
-        if ((mmm["key"].ToString() == "map") && (mmm["username"].ToString() == control.username.username))
+        if ((message["key"].ToString() == "map") && (message["username"].ToString() == control.username.username))
         {
             for (int i = 0; i < 26; i++)
             {
@@ -139,12 +139,12 @@ public class geteventdata : MonoBehaviour {
             control.controlsendeventwin = -1;
             Debug.Log("now in room");
             control.observerinfo.MapIsReady = false;
-            control.observerinfo.username1 = mmm["username1"].ToString();
-            control.observerinfo.username2 = mmm["username2"].ToString();
-            control.observerinfo.level1 = mmm["level1"].ToString();
-            control.observerinfo.level2 = mmm["level2"].ToString();
-            control.observerinfo.nowturn = mmm["username2"].ToString();
-            if (mmm["color1"].ToString() == "white")
+            control.observerinfo.username1 = message["username1"].ToString();
+            control.observerinfo.username2 = message["username2"].ToString();
+            control.observerinfo.level1 = message["level1"].ToString();
+            control.observerinfo.level2 = message["level2"].ToString();
+            control.observerinfo.nowturn = message["username2"].ToString();
+            if (message["color1"].ToString() == "white")
             {
                 control.observerinfo.color1 = "white";
                 control.observerinfo.color2 = "black";
@@ -154,7 +154,7 @@ public class geteventdata : MonoBehaviour {
 
             }
 
-            if (mmm["color1"].ToString() == "black")
+            if (message["color1"].ToString() == "black")
             {
                 control.observerinfo.color1 = "black";
                 control.observerinfo.color2 = "white";
@@ -165,9 +165,9 @@ public class geteventdata : MonoBehaviour {
             }
             int black = 0;
             int white = 0;
-            s = mmm["map"].ToString();
+            s = message["map"].ToString();
             string[] list = s.Split(new char[] { '$' });
-            control.observerControl.set(int.Parse(mmm["activeboard"].ToString()));
+            control.observerControl.set(int.Parse(message["activeboard"].ToString()));
 
             for (int g = 0; g < 24; g++)
             {
@@ -360,17 +360,17 @@ public class geteventdata : MonoBehaviour {
 
 
         }
-		if(mmm["key"].ToString()=="newplayer2"){
+		if(message["key"].ToString()=="newplayer2"){
 			Debug.Log("xxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxxx");
-			if(mmm["master"].ToString()==control.username.username){
+			if(message["master"].ToString()==control.username.username){
 				Debug.Log("x");
 				try{
-				control.otherusername.username=mmm["username"].ToString(); 
-				control.nowturn=mmm["nowturn"].ToString();
-				if(mmm["turn"].ToString()=="white"){
+				control.otherusername.username=message["username"].ToString(); 
+				control.nowturn=message["nowturn"].ToString();
+				if(message["turn"].ToString()=="white"){
 					control.myturn="black";
 				}
-				if(mmm["turn"].ToString()=="black"){
+				if(message["turn"].ToString()=="black"){
 					control.myturn="white";
 				}
 
@@ -380,8 +380,8 @@ public class geteventdata : MonoBehaviour {
 				Debug.Log("x");
 
 				gamecontrol=true;
-				StartCoroutine(games (mmm));
-				control.setobj.setotherusername(mmm["username"].ToString());
+				StartCoroutine(games (message));
+				control.setobj.setotherusername(message["username"].ToString());
 
 				control.gpt[80].SetActive(false);
 				}catch(Exception E){
@@ -391,65 +391,65 @@ public class geteventdata : MonoBehaviour {
 
 			}else if(control.gettypegame()=="tm")
             {
-                if (mmm["username"].ToString() == control.username.username)
+                if (message["username"].ToString() == control.username.username)
                 {
 
                 }
 			}
 		}
 
-		if(mmm["key"].ToString()=="newplayer1"){
-            if (mmm["master"].ToString() == control.username.username)
+		if(message["key"].ToString()=="newplayer1"){
+            if (message["master"].ToString() == control.username.username)
             {
-                control.otherusername.username = mmm["username"].ToString();
-                control.setobj.setotherlevel(Convert.ToInt32(mmm["level"].ToString()));
-                control.setobj.setotheravatar(mmm["avatar"].ToString());
-                control.setobj.setotherusername(mmm["username"].ToString());
+                control.otherusername.username = message["username"].ToString();
+                control.setobj.setotherlevel(Convert.ToInt32(message["level"].ToString()));
+                control.setobj.setotheravatar(message["avatar"].ToString());
+                control.setobj.setotherusername(message["username"].ToString());
 					control.weber.add ("username", control.username.username);
 					control.weber.add ("password", control.username.password);
-					control.weber.add ("harif"   , mmm["username"].ToString());
+					control.weber.add ("harif"   , message["username"].ToString());
 					control.weber.add ("room"    , control.roomname.name);
 					control.weber.add ("money"   , control.roomname.money);
-					control.roomname.gamenumber=Convert.ToInt32(mmm["gamenumber"].ToString());
-					control.weber.add ("gamenumber"   , mmm["gamenumber"].ToString());
-					control.roomname.hash=mmm["hash"].ToString();
-					control.weber.add ("time"   , mmm["hash"].ToString());
+					control.roomname.gamenumber=Convert.ToInt32(message["gamenumber"].ToString());
+					control.weber.add ("gamenumber"   , message["gamenumber"].ToString());
+					control.roomname.hash=message["hash"].ToString();
+					control.weber.add ("time"   , message["hash"].ToString());
 
 					control.weber.webconnect ("game2");
 				control.gpt[80].SetActive(false);
 			}
 		}
 
-		if(mmm["key"].ToString()=="game" && mmm["result"].ToString()=="1"){
-			control.roomname.roomnumber=Convert.ToInt32(mmm["gameid"].ToString());
-			control.roomname.gamenumber=Convert.ToInt32(mmm["gamenumber"].ToString());
+		if(message["key"].ToString()=="game" && message["result"].ToString()=="1"){
+			control.roomname.roomnumber=Convert.ToInt32(message["gameid"].ToString());
+			control.roomname.gamenumber=Convert.ToInt32(message["gamenumber"].ToString());
 
 			control.newplayer1();
 			control.newrand(1);
 			gamecontrol=false;
-			control.gpt[93].GetComponent<InputField>().text=mmm["hash"].ToString();
-			control.gpt[94].GetComponent<InputField>().text=mmm["ramz"].ToString();
+			control.gpt[93].GetComponent<InputField>().text=message["hash"].ToString();
+			control.gpt[94].GetComponent<InputField>().text=message["ramz"].ToString();
 
 		}else{
 
 
 		}
-		if(mmm["key"].ToString()=="hash"){
-			control.gpt[93].GetComponent<InputField>().text=mmm["hash"].ToString();
-				control.gpt[94].GetComponent<InputField>().text=mmm["ramz"].ToString();
+		if(message["key"].ToString()=="hash"){
+			control.gpt[93].GetComponent<InputField>().text=message["hash"].ToString();
+				control.gpt[94].GetComponent<InputField>().text=message["ramz"].ToString();
 
 			
 			
 		}
-        if (mmm["key"].ToString()== "disconnected")
+        if (message["key"].ToString()== "disconnected")
         {
 
 
 				try{
-				if(mmm["username"].ToString()==control.username.username){
+				if(message["username"].ToString()==control.username.username){
 
 				}
-				if(mmm["username"].ToString()==control.otherusername.username){
+				if(message["username"].ToString()==control.otherusername.username){
 				    if(control.otherusername.timebank>0 && control.ingame){
 						control.canvases[5].SetActive(false);
 					    control.gpt[55].SetActive(true);
@@ -484,10 +484,10 @@ public class geteventdata : MonoBehaviour {
 		}
 
 
-        if (mmm["key"].ToString() == "game2" && mmm["result"].ToString() == "1")
+        if (message["key"].ToString() == "game2" && message["result"].ToString() == "1")
         {
-            control.roomname.roomnumber = Convert.ToInt32(mmm["gameid"].ToString());
-            control.roomname.gamenumber = Convert.ToInt32(mmm["gamenumber"].ToString());
+            control.roomname.roomnumber = Convert.ToInt32(message["gameid"].ToString());
+            control.roomname.gamenumber = Convert.ToInt32(message["gamenumber"].ToString());
 
             control.newrand(1);
 
@@ -495,8 +495,8 @@ public class geteventdata : MonoBehaviour {
             {
                 control.tm.offplayer2();
             }
-            control.gpt[93].GetComponent<InputField>().text = mmm["hash"].ToString();
-            control.gpt[94].GetComponent<InputField>().text = mmm["ramz"].ToString();
+            control.gpt[93].GetComponent<InputField>().text = message["hash"].ToString();
+            control.gpt[94].GetComponent<InputField>().text = message["ramz"].ToString();
 
         }
         else
@@ -505,7 +505,7 @@ public class geteventdata : MonoBehaviour {
 
         }
 
-        if (mmm["key"].ToString() == "is2player" && mmm["result"].ToString() == "1")
+        if (message["key"].ToString() == "is2player" && message["result"].ToString() == "1")
         {
             if (control.gettypegame() == "tm")
             {
@@ -526,12 +526,12 @@ public class geteventdata : MonoBehaviour {
             }
         }
 
-        if (mmm["key"].ToString() == "capcha" && mmm["result"].ToString() == "0")
+        if (message["key"].ToString() == "capcha" && message["result"].ToString() == "0")
         {
 
         }
 
-        if (mmm["key"].ToString() == "leftgame" && mmm["result"].ToString() == "1")
+        if (message["key"].ToString() == "leftgame" && message["result"].ToString() == "1")
         {
 
             control.sendeventlossb("sss");
@@ -539,21 +539,21 @@ public class geteventdata : MonoBehaviour {
 
         }
 
-		if(mmm["key"].ToString()=="beep" && mmm["result"].ToString()=="1")
+		if(message["key"].ToString()=="beep" && message["result"].ToString()=="1")
         {
 				control.beepcontrol=0;
 				control._dis2();
 		}
 
 
-		if(mmm["key"].ToString()=="chattext" && mmm["username"].ToString()==control.otherusername.username)
+		if(message["key"].ToString()=="chattext" && message["username"].ToString()==control.otherusername.username)
         {
 		}
 
 
-		if(mmm["key"].ToString()=="beepphoton"){
+		if(message["key"].ToString()=="beepphoton"){
 
-			if(mmm["username"].ToString()==control.username.username){
+			if(message["username"].ToString()==control.username.username){
 
 				control.username.beepcontrolphoton=0;
 				control._dis1();
@@ -562,7 +562,7 @@ public class geteventdata : MonoBehaviour {
 
 			}
 
-			if(mmm["username"].ToString()==control.otherusername.username){
+			if(message["username"].ToString()==control.otherusername.username){
 
 				control.otherusername.beepphoton=0;
 				if(control.otherusername.dis2==true){
@@ -575,26 +575,26 @@ public class geteventdata : MonoBehaviour {
        
 
 
-		if(mmm["key"].ToString()=="disorder" && mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="disorder" && message["result"].ToString()=="1"){
             control.alarms(77);
             control.ingame=false;
 		}
 
-		if(mmm["key"].ToString()=="getadmin"){
-		   control.todaycurrency[0]=float.Parse(mmm["perfectmoney"].ToString());
+		if(message["key"].ToString()=="getadmin"){
+		   control.todaycurrency[0]=float.Parse(message["perfectmoney"].ToString());
 
         }
 
 
-		if(mmm["key"].ToString()=="getdice"){
+		if(message["key"].ToString()=="getdice"){
 			try{
-				if(mmm["result"].ToString()=="1")
+				if(message["result"].ToString()=="1")
                 {
                     try{
-				control.tempdicenumber[0]=Convert.ToInt32(mmm["dice1"].ToString());
-				control.tempdicenumber[1]=Convert.ToInt32(mmm["dice2"].ToString());
-				control.dice_hi[0]=Convert.ToInt32(mmm["dice1"].ToString());
-				control.dice_hi[1]=Convert.ToInt32(mmm["dice2"].ToString());
+				control.tempdicenumber[0]=Convert.ToInt32(message["dice1"].ToString());
+				control.tempdicenumber[1]=Convert.ToInt32(message["dice2"].ToString());
+				control.dice_hi[0]=Convert.ToInt32(message["dice1"].ToString());
+				control.dice_hi[1]=Convert.ToInt32(message["dice2"].ToString());
 				control.sendmovecontrol=-1;
 				control.clearlastsend();
                     }catch(Exception egb){
@@ -611,55 +611,55 @@ public class geteventdata : MonoBehaviour {
 
 		}
 
-		if(mmm["key"].ToString()=="wheelroulette"){
+		if(message["key"].ToString()=="wheelroulette"){
 
-		if(mmm["result"].ToString()=="-1"){
+		if(message["result"].ToString()=="-1"){
 
 			control.alarms(33);
 
 		}else{
 
-			control.Roulette.letsgob(Convert.ToInt32(mmm["result"].ToString()));
+			control.Roulette.letsgob(Convert.ToInt32(message["result"].ToString()));
 		}
 
         }
 
-		if(mmm["key"].ToString()=="information"){
-			if(mmm["active"].ToString() == "1"){
-				if(mmm["version"].ToString()==control.getversion()){
+		if(message["key"].ToString()=="information"){
+			if(message["active"].ToString() == "1"){
+				if(message["version"].ToString()==control.getversion()){
 					control.informationcontrol=true;
-					 if (mmm["game"].ToString()=="backgammon"){
-						control.webs.websaddress=mmm["server1"].ToString();
-						control.webs.httpaddress=mmm["server3"].ToString();
-						control.webb.server=mmm["server3"].ToString();
-						control.enfegar.websaddress=mmm["serverenfegar"].ToString();
-					    control.opentm=Convert.ToInt32((mmm["tm"].ToString()));
-					    control.invitelink=mmm["invitelink"].ToString();
-					    control.downloadlink=mmm["downloadlink"].ToString();
-                        control.code=mmm["code1"].ToString();
-                        control.filmurl = mmm["filmlink"].ToString();
-					    control.hashsite=mmm["hashsite"].ToString();
-					    control.guidsite=mmm["guidsite"].ToString();
-                        control.code3 = mmm["code3"].ToString();
-                        control.enfegar.maxbet = Convert.ToInt32(mmm["Emaxbet"].ToString());
-                        control.enfegar.minbet = Convert.ToInt32(mmm["Eminbet"].ToString());
-                        control.timerec=Convert.ToInt32(mmm["timereconnect"].ToString());
-						if(mmm["actcasino"].ToString()=="0"){
+					 if (message["game"].ToString()=="backgammon"){
+						control.webs.websaddress=message["server1"].ToString();
+						control.webs.httpaddress=message["server3"].ToString();
+						control.webb.server=message["server3"].ToString();
+						control.enfegar.websaddress=message["serverenfegar"].ToString();
+					    control.opentm=Convert.ToInt32(message["tm"].ToString());
+					    control.invitelink=message["invitelink"].ToString();
+					    control.downloadlink=message["downloadlink"].ToString();
+                        control.code=message["code1"].ToString();
+                        control.filmurl = message["filmlink"].ToString();
+					    control.hashsite=message["hashsite"].ToString();
+					    control.guidsite=message["guidsite"].ToString();
+                        control.code3 = message["code3"].ToString();
+                        control.enfegar.maxbet = Convert.ToInt32(message["Emaxbet"].ToString());
+                        control.enfegar.minbet = Convert.ToInt32(message["Eminbet"].ToString());
+                        control.timerec=Convert.ToInt32(message["timereconnect"].ToString());
+						if(message["actcasino"].ToString()=="0"){
 							control.gpt[92].GetComponent<Button>().interactable = false;
 						}
-						if(mmm["actwaitting"].ToString()=="1"){
+						if(message["actwaitting"].ToString()=="1"){
 							control.gpt[91].GetComponent<Button>().interactable=false;
 						}
-						if(control.poyancontrol && mmm["poyanact"].ToString()=="0"){
+						if(control.poyancontrol && message["poyanact"].ToString()=="0"){
 							control.Poyan.diactive();
 						}
-					    control.addboard.urlimg[0]=mmm["img1"].ToString();
-					    control.addboard.urlimg[1]=mmm["img2"].ToString();
-					    control.addboard.urlimg[2]=mmm["img3"].ToString();
+					    control.addboard.urlimg[0]=message["img1"].ToString();
+					    control.addboard.urlimg[1]=message["img2"].ToString();
+					    control.addboard.urlimg[2]=message["img3"].ToString();
 
-					    control.addboard.url[0]=mmm["img1link"].ToString();
-					    control.addboard.url[1]=mmm["img2link"].ToString();
-					    control.addboard.url[2]=mmm["img3link"].ToString();
+					    control.addboard.url[0]=message["img1link"].ToString();
+					    control.addboard.url[1]=message["img2link"].ToString();
+					    control.addboard.url[2]=message["img3link"].ToString();
 
 
 
@@ -670,7 +670,7 @@ public class geteventdata : MonoBehaviour {
 					}
 				}else{
 					control.gpt[88].SetActive(true);
-					control.downloadlink=mmm["downloadlink"].ToString();
+					control.downloadlink=message["downloadlink"].ToString();
 					control.alarms(26);
 
 				}
@@ -681,35 +681,35 @@ public class geteventdata : MonoBehaviour {
 		}
 
 
-		if(mmm["key"].ToString()=="checkwin"){
+		if(message["key"].ToString()=="checkwin"){
 			control.controlsendeventwin = -1;
 
 			if(control.ingame==true){
-				if(mmm["result"].ToString() == "0"){
+				if(message["result"].ToString() == "0"){
                     StartCoroutine(sendeventwintry());
 				}
-				if(mmm["result"].ToString() == "1"){
-					control.gpt[94].GetComponent<InputField>().text=mmm["ramz"].ToString();
-					control.ramz=mmm["ramz"].ToString();
+				if(message["result"].ToString() == "1"){
+					control.gpt[94].GetComponent<InputField>().text=message["ramz"].ToString();
+					control.ramz=message["ramz"].ToString();
 					control.sendeventwinb(control.myturn);
 				}
-				if(mmm["result"].ToString() == "2"){
+				if(message["result"].ToString() == "2"){
 					control.sendeventwinhandb(control.myturn);
 				}
-				if(mmm["result"].ToString() == "3"){
+				if(message["result"].ToString() == "3"){
 
 				}
 			}
 		}
 
-		if(mmm["key"].ToString()=="capchaimg"){
-			control.capcha=mmm["id"].ToString();
-			control.Cap[0].getimg(mmm["id"].ToString());
+		if(message["key"].ToString()=="capchaimg"){
+			control.capcha=message["id"].ToString();
+			control.Cap[0].getimg(message["id"].ToString());
 		}
-		if(mmm["key"].ToString()=="verify"){
-			if(mmm["result"].ToString()=="1"){
-				control.codex=mmm["code"].ToString();
-			}else if(mmm["result"].ToString()=="3")
+		if(message["key"].ToString()=="verify"){
+			if(message["result"].ToString()=="1"){
+				control.codex=message["code"].ToString();
+			}else if(message["result"].ToString()=="3")
             {
                 control.alarms(27);
             }
@@ -722,9 +722,9 @@ public class geteventdata : MonoBehaviour {
             }
 		}
 
-		if(mmm["key"].ToString()=="checkerverify"){
+		if(message["key"].ToString()=="checkerverify"){
 			if(control.username.username == null){
-		     if(mmm["result"].ToString()=="1"){
+		     if(message["result"].ToString()=="1"){
 				control.inputf[5].readOnly=true;
 			control.alarms(29);
 				control.gpt[36].SetActive(false);
@@ -734,7 +734,7 @@ public class geteventdata : MonoBehaviour {
 			control.alarms(30);
 				}
 			}else{
-				if(mmm["result"].ToString()=="1"){
+				if(message["result"].ToString()=="1"){
 					control.weber.add ("username",control.username.username);
 					control.weber.add ("password", control.username.password);
 					control.weber.add ("changer", control.gpt[64].GetComponent<InputField>().text);
@@ -746,19 +746,19 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-		if(mmm["key"].ToString()=="honors"){
+		if(message["key"].ToString()=="honors"){
 			for(int i=0;i<12;i++){
-				control.honors[i].text=mmm[i.ToString()].ToString();
+				control.honors[i].text=message[i.ToString()].ToString();
 			}
-			control.honors[12].text=mmm["level"].ToString();
-			control.honors[13].text=mmm["nowhand"].ToString();
-			control.honors[14].text=mmm["nowwin"].ToString();
+			control.honors[12].text=message["level"].ToString();
+			control.honors[13].text=message["nowhand"].ToString();
+			control.honors[14].text=message["nowwin"].ToString();
 
 			control.checkhonors=true;
 		}
 		
-		if(mmm["key"].ToString()=="register"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="register"){
+			if(message["result"].ToString()=="1"){
 				control.canvases[0].SetActive(true);
 
 				control.canvases[3].SetActive(false);
@@ -768,10 +768,10 @@ public class geteventdata : MonoBehaviour {
                 control.alarms(107);
                 control.verify=false;
                 control.Cap[0].getcapcha();
-            }else if(mmm["result"].ToString()=="2"){
+            }else if(message["result"].ToString()=="2"){
 				control.alarms(31);
 
-			}else if(mmm["result"].ToString()=="6"){
+			}else if(message["result"].ToString()=="6"){
 				control.alarms(75);
 
 			}else{
@@ -780,12 +780,12 @@ public class geteventdata : MonoBehaviour {
 			control.gpt [35].SetActive (false);
 		}
 
-        if (mmm["key"].ToString() == "checkmoneytm")
+        if (message["key"].ToString() == "checkmoneytm")
         {
-            if (mmm["result"].ToString() == "1")
+            if (message["result"].ToString() == "1")
             {
 
-                control.checktm(int.Parse(mmm["money"].ToString()));
+                control.checktm(int.Parse(message["money"].ToString()));
                 control.gpt[77].SetActive(true);
 
 
@@ -803,23 +803,23 @@ public class geteventdata : MonoBehaviour {
             }
         }
 
-		if(mmm["key"].ToString()=="joinroom" && mmm["result"].ToString()=="2"){
-			control.roomname.name=mmm["roomname"].ToString();
-			control.nowturn=mmm["nowturn"].ToString();
-			control.myturn=mmm["turn"].ToString();
+		if(message["key"].ToString()=="joinroom" && message["result"].ToString()=="2"){
+			control.roomname.name=message["roomname"].ToString();
+			control.nowturn=message["nowturn"].ToString();
+			control.myturn=message["turn"].ToString();
 
 			control.audiob[0].Stop();
 			control.audiob[1].Play();
 			control.gpt[2].SetActive(true);
 		}
 
-		if(mmm["key"].ToString()=="emptyroom" && control.insearch && mmm["username"].ToString()==control.username.username){
+		if(message["key"].ToString()=="emptyroom" && control.insearch && message["username"].ToString()==control.username.username){
 			control.leftroom();
 			control.alarms(95);
 			control.insearch=false;
 		}
-		if(mmm["key"].ToString()=="checkmoneygame"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="checkmoneygame"){
+			if(message["result"].ToString()=="1"){
 				
 					control.checkroom(control.lastroombox);
 					control.gpt[80].SetActive(false);
@@ -831,15 +831,15 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-		if(mmm["key"].ToString()=="checkmoneygamewaiting"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="checkmoneygamewaiting"){
+			if(message["result"].ToString()=="1"){
 				control.checkroomf2(control.roomBox[control.nowroom.get_money()],control.nowroom.s);
 			}else{
 				control.alarms(33);
 			}
 		}
 
-		if(mmm["key"].ToString()=="finishroulette"){
+		if(message["key"].ToString()=="finishroulette"){
 				control.Roulette.otherCamera.SetActive(true);
 		        control.gpt[89].SetActive(true);
 		        control.gpt[90].SetActive(false);
@@ -848,15 +848,15 @@ public class geteventdata : MonoBehaviour {
 			control.audiob[0].Play();
 		}
 
-		if(mmm["key"].ToString()=="checkmoneyroulette"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="checkmoneyroulette"){
+			if(message["result"].ToString()=="1"){
 
 				control.gpt[89].SetActive(false);
 				control.gpt[90].SetActive(true);
 				control.canvases[1].SetActive(false);
 
 				control.audiob[0].Stop();
-				control.Roulette.startgame(control.username.money,control.username.username,Convert.ToInt32(mmm["gamenumber"].ToString()));
+				control.Roulette.startgame(control.username.money,control.username.username,Convert.ToInt32(message["gamenumber"].ToString()));
 
 
 
@@ -865,8 +865,8 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-		if(mmm["key"].ToString()=="checkmoneygamefriend"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="checkmoneygamefriend"){
+			if(message["result"].ToString()=="1"){
 
 				control.visablecontrol=false;
 				
@@ -876,71 +876,71 @@ public class geteventdata : MonoBehaviour {
 				control.checkroomf1(control.lastroombox,control.username.username);
 				
 				
-				StartCoroutine(inviteanss(mmm));
+				StartCoroutine(inviteanss(message));
 				control.gpt[44].SetActive(false);
 				control.canvases[1].SetActive(true);
-			}else if(mmm["result"].ToString()=="0"){
+			}else if(message["result"].ToString()=="0"){
 				control.alarms(33);
 			}
-			else if(mmm["result"].ToString()=="3"){
+			else if(message["result"].ToString()=="3"){
 				control.alarms(34);
 			}
-			else if(mmm["result"].ToString()=="4")
+			else if(message["result"].ToString()=="4")
             {
 				control.alarms(35);
 			}
 		}
 
-		if(mmm["key"].ToString()=="invite"){
-			StartCoroutine(invite(mmm));
+		if(message["key"].ToString()=="invite"){
+			StartCoroutine(invite(message));
 		}
-		if(mmm["key"].ToString()=="inviteans"){
-			if(mmm["user1"].ToString()==control.username.username){
+		if(message["key"].ToString()=="inviteans"){
+			if(message["user1"].ToString()==control.username.username){
 
 
-				if(mmm["result"].ToString()=="3"){
+				if(message["result"].ToString()=="3"){
 					control.alarms(36);
 					control.leftroom();
 				}
-				if(mmm["result"].ToString()=="4"){
+				if(message["result"].ToString()=="4"){
 					control.alarms(37);
 					control.leftroom();
 				}
 			}
 		}
-		if(mmm["key"].ToString()=="transferyouno"){
-			if(mmm["user1"].ToString()==control.username.username){
-				control.otherusername.username=mmm["user2"].ToString();
+		if(message["key"].ToString()=="transferyouno"){
+			if(message["user1"].ToString()==control.username.username){
+				control.otherusername.username=message["user2"].ToString();
 				control.leftroom();
 				control.alarms(37);
 			}
 		}
 
-        if (mmm["key"].ToString() == "starttm")
+        if (message["key"].ToString() == "starttm")
         {
 
-            control.start_tm(Convert.ToInt32(mmm["rand"].ToString()));
+            control.start_tm(Convert.ToInt32(message["rand"].ToString()));
             control.starttmm();
         }
-        if (mmm["key"].ToString() == "starttmm" && mmm["result"].ToString() == "0")
+        if (message["key"].ToString() == "starttmm" && message["result"].ToString() == "0")
         {
             control.starttmm();
 
         }
 
-        if (mmm["key"].ToString() == "alive")
+        if (message["key"].ToString() == "alive")
         {
-            control.tm.getalive(Convert.ToInt32(mmm["con"].ToString()), mmm["username"].ToString());
+            control.tm.getalive(Convert.ToInt32(message["con"].ToString()), message["username"].ToString());
         }
 
 
-        if (mmm["key"].ToString() == "newticket")
+        if (message["key"].ToString() == "newticket")
         {
-        if(mmm["result"].ToString()=="1"){
+        if(message["result"].ToString()=="1"){
 				control.ticketbox[0].GetComponent<InputField>().text=string.Empty;
 				control.ticketbox[1].GetComponent<InputField>().text=string.Empty;
 				control.alarms(38);
-				PlayerPrefs.SetInt("lastid",Convert.ToInt32(mmm["lastid"].ToString()));
+				PlayerPrefs.SetInt("lastid",Convert.ToInt32(message["lastid"].ToString()));
 
 			}else {
 				control.alarms(39);
@@ -950,10 +950,10 @@ public class geteventdata : MonoBehaviour {
 
 		}
 
-		if(mmm["key"].ToString()=="checkticket" && mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="checkticket" && message["result"].ToString()=="1"){
 			control.gpt[73].SetActive(true);
-			control.gpt[74].GetComponent<Text>().text=mmm["number"].ToString();
-				PlayerPrefs.SetInt("lastid",Convert.ToInt32(mmm["num"].ToString()));
+			control.gpt[74].GetComponent<Text>().text=message["number"].ToString();
+				PlayerPrefs.SetInt("lastid",Convert.ToInt32(message["num"].ToString()));
 
 			
 
@@ -961,26 +961,26 @@ public class geteventdata : MonoBehaviour {
 
 
 		}
-		if(mmm["key"].ToString()=="cashout"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="cashout"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(40);
-				control.username.money-=Convert.ToInt32(mmm["money"].ToString());
+				control.username.money-=Convert.ToInt32(message["money"].ToString());
 				control.setobj.setmoney(control.username.money);
                 control.checktransection = false;
 
             }
-			else if(mmm["result"].ToString()=="2"){
+			else if(message["result"].ToString()=="2"){
 				control.alarms(41);
 
 			}
-			else if(mmm["result"].ToString()=="0"){
+			else if(message["result"].ToString()=="0"){
 				control.alarms(42);
 
 			}
-            if(mmm["result"].ToString() == "7"){
+            if(message["result"].ToString() == "7"){
             control.alarms(88);
             }
-            if (mmm["result"].ToString() == "8")
+            if (message["result"].ToString() == "8")
             {
                 control.alarms(89);
             }
@@ -988,8 +988,8 @@ public class geteventdata : MonoBehaviour {
 			control.gpt[35].SetActive(false);
 
 		}
-		if(mmm["key"].ToString()=="payoffline"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="payoffline"){
+			if(message["result"].ToString()=="1"){
 				for(int i=9;i<12;i++){
 					control.bank[i].text=string.Empty;
 				}
@@ -1003,8 +1003,8 @@ public class geteventdata : MonoBehaviour {
 
 
 
-		if(mmm["key"].ToString()=="login"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="login"){
+			if(message["result"].ToString()=="1"){
 				if(control.gpt[48].active){
 					control.gpt[50].SetActive(false);
 					control.gpt[51].SetActive(true);
@@ -1013,7 +1013,7 @@ public class geteventdata : MonoBehaviour {
 					PlayerPrefs.SetInt("lastid",0);
 				}
 
-				if(mmm["active"].ToString()=="1"){
+				if(message["active"].ToString()=="1"){
                     control.alarms(73);
                    
 					return;
@@ -1022,13 +1022,13 @@ public class geteventdata : MonoBehaviour {
 
                     PlayerPrefs.SetString("username", control.inputf[0].text);
 				control.setobj.setusername(control.inputf[0].text);
-				control.setobj.setmoney(Convert.ToInt32((mmm["money"].ToString())));
+				control.setobj.setmoney(Convert.ToInt32(message["money"].ToString()));
 
 				control.username.username=control.inputf[0].text;
 				control.username.password=control.inputf[1].text;
-				control.username.win=Convert.ToInt32(mmm["win"].ToString());
-				control.username.play=Convert.ToInt32(mmm["play"].ToString());
-                control.username.reconnect = mmm["reconnect"].ToString();
+				control.username.win=Convert.ToInt32(message["win"].ToString());
+				control.username.play=Convert.ToInt32(message["play"].ToString());
+                control.username.reconnect = message["reconnect"].ToString();
 
 				control.honors[15].text=control.username.play.ToString();
 				control.honors[16].text=control.username.win.ToString();
@@ -1037,16 +1037,16 @@ public class geteventdata : MonoBehaviour {
 				control.gpt[24].GetComponent<InputField>().text=control.invitelink+control.username.username;
 
 
-				control.username.level=Convert.ToInt32(mmm["level"].ToString());
+				control.username.level=Convert.ToInt32(message["level"].ToString());
 				control.connection();
-				control.setobj.setemail(mmm["email"].ToString());
-				control.setobj.setphone(mmm["phone"].ToString());
-				control.setobj.setavatar(mmm["avatar"].ToString());
-				control.username.email=mmm["email"].ToString();
-				control.username.mobile=mmm["phone"].ToString();
+				control.setobj.setemail(message["email"].ToString());
+				control.setobj.setphone(message["phone"].ToString());
+				control.setobj.setavatar(message["avatar"].ToString());
+				control.username.email=message["email"].ToString();
+				control.username.mobile=message["phone"].ToString();
 				
-				if(((IDictionary)mmm).Contains("representation")){
-                    control.set_representation(mmm["representation"].ToString());
+				if(((IDictionary)message).Contains("representation")){
+                    control.set_representation(message["representation"].ToString());
 				}
 
                 control.getboards();
@@ -1061,9 +1061,9 @@ public class geteventdata : MonoBehaviour {
 			control.gpt[35].SetActive(false);
 		}
 
-		if(mmm["key"].ToString()=="reconnect"){
+		if(message["key"].ToString()=="reconnect"){
 			try{
-				if(control.username.username == mmm["username"].ToString()){
+				if(control.username.username == message["username"].ToString()){
 
 					control.canvases[5].SetActive(false);
 					control.gpt[55].SetActive(false);
@@ -1077,7 +1077,7 @@ public class geteventdata : MonoBehaviour {
 
 					control.beepcontrol=0;
 					control._dis2();
-					if(mmm["status"].ToString()== "continue"){
+					if(message["status"].ToString()== "continue"){
 							control.checkharifconnect();
 
 
@@ -1089,11 +1089,11 @@ public class geteventdata : MonoBehaviour {
 									
 
 							}
-					}else{if(mmm["status"].ToString()== "loss"){
+					}else{if(message["status"].ToString()== "loss"){
 						control.gpt[55].SetActive(false);
 						control.roomname.otherwinhand++;
 						control.tablob.win(0);		
-						control.gpt[94].GetComponent<InputField>().text=mmm["ramz"].ToString();
+						control.gpt[94].GetComponent<InputField>().text=message["ramz"].ToString();
 
 						control.audiob[10].Play();
 						if(control.gettypegame()!="tm"){
@@ -1121,13 +1121,13 @@ public class geteventdata : MonoBehaviour {
 				control.setlog("reconnect"+E);
 			}
 		}
-		if(mmm["key"].ToString()=="reconnectother"){
+		if(message["key"].ToString()=="reconnectother"){
 			try{
-				if(control.ingame==true && control.otherusername.username == mmm["username"].ToString()){
+				if(control.ingame==true && control.otherusername.username == message["username"].ToString()){
 					control.otherusername.dis1=false;
 					control._otherdis();
 				}
-				if(control.username.username == mmm["username"].ToString()){
+				if(control.username.username == message["username"].ToString()){
 
 					control.canvases[5].SetActive(false);
 					control.gpt[55].SetActive(false);
@@ -1139,7 +1139,7 @@ public class geteventdata : MonoBehaviour {
 
 
 					control._dis2();
-					if(mmm["status"].ToString()== "continue"){
+					if(message["status"].ToString()== "continue"){
 						control.checkharifconnect();
 						if(control.username.timebank>1){
 							control.timerreconnect(0);
@@ -1147,7 +1147,7 @@ public class geteventdata : MonoBehaviour {
 						}
 					}else
 					{
-						if(mmm["status"].ToString()== "loss"){
+						if(message["status"].ToString()== "loss"){
 						control.gpt[55].SetActive(false);
 						control.roomname.otherwinhand++;
 						control.tablob.win(0);				
@@ -1176,17 +1176,17 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-		if(mmm["key"].ToString()=="checkerverifylogin"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="checkerverifylogin"){
+			if(message["result"].ToString()=="1"){
                 PlayerPrefs.SetString("username", control.inputf[0].text);
 				control.setobj.setusername(control.inputf[0].text);
 				
-				control.setobj.setmoney(Convert.ToInt32(mmm["money"].ToString()));
+				control.setobj.setmoney(Convert.ToInt32(message["money"].ToString()));
 				
 				control.username.username=control.inputf[0].text;
 				control.username.password=control.inputf[1].text;
-				control.username.win=Convert.ToInt32(mmm["win"].ToString());
-				control.username.play=Convert.ToInt32(mmm["play"].ToString());
+				control.username.win=Convert.ToInt32(message["win"].ToString());
+				control.username.play=Convert.ToInt32(message["play"].ToString());
 				
 				control.honors[15].text=control.username.play.ToString();
 				control.honors[16].text=control.username.win.ToString();
@@ -1194,11 +1194,11 @@ public class geteventdata : MonoBehaviour {
 				
 				control.gpt[24].GetComponent<InputField>().text=control.invitelink+control.username.username;
 				
-				control.username.level=Convert.ToInt32(mmm["level"].ToString());
+				control.username.level=Convert.ToInt32(message["level"].ToString());
 				control.connection();
-				control.setobj.setemail(mmm["email"].ToString());
-				control.setobj.setphone(mmm["phone"].ToString());
-				control.setobj.setavatar(mmm["avatar"].ToString());
+				control.setobj.setemail(message["email"].ToString());
+				control.setobj.setphone(message["phone"].ToString());
+				control.setobj.setavatar(message["avatar"].ToString());
                
 				control.gpt[50].SetActive(false);
 				control.gpt[51].SetActive(true);
@@ -1214,26 +1214,26 @@ public class geteventdata : MonoBehaviour {
 
 
 
-		if(mmm["key"].ToString()=="block"){
-			if(mmm["result"].ToString()=="24"){
+		if(message["key"].ToString()=="block"){
+			if(message["result"].ToString()=="24"){
 				control.alarms(46);
 			}
 		}
 
-		if(mmm["key"].ToString()=="step2"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="step2"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(47);
-			}if(mmm["result"].ToString()=="0"){
+			}if(message["result"].ToString()=="0"){
 				control.alarms(48);
 			}
 		}
 
 
-		if(mmm["key"].ToString()=="sendmail"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="sendmail"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(49);
 			}
-			else if(mmm["result"].ToString()=="6"){
+			else if(message["result"].ToString()=="6"){
 				control.alarms(78);
 			}else{
 				control.alarms(50);
@@ -1242,22 +1242,22 @@ public class geteventdata : MonoBehaviour {
 			control.gpt[25].GetComponent<InputField>().text=string.Empty;
 			
 		}
-		if(mmm["key"].ToString()=="sendmobile"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="sendmobile"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(51);
 				control.gpt[26].GetComponent<InputField>().text=string.Empty;
 
 			}
-			else if(mmm["result"].ToString()=="3"){
+			else if(message["result"].ToString()=="3"){
 				control.alarms(27);
 			}
-            else if (mmm["result"].ToString() == "4")
+            else if (message["result"].ToString() == "4")
             {
              
                 control.gpt[36].SetActive(false);
                 control.alarms(52);
                 control.gpt[63].SetActive(false);
-            }else if(mmm["result"].ToString()=="6"){
+            }else if(message["result"].ToString()=="6"){
 				control.gpt[36].SetActive(false);
 				control.alarms(78);
 				control.gpt[63].SetActive(false);
@@ -1272,11 +1272,11 @@ public class geteventdata : MonoBehaviour {
 			
 		}
 
-		if(mmm["key"].ToString()=="verifylogin"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="verifylogin"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(51);
 				control.gpt[48].SetActive(true);
-                control.codex=mmm["code"].ToString();
+                control.codex=message["code"].ToString();
 			}
 			else
             {
@@ -1284,8 +1284,8 @@ public class geteventdata : MonoBehaviour {
 				
 			}
 		}
-		if(mmm["key"].ToString()=="addcart"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="addcart"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(54);
 			}
 			else
@@ -1295,12 +1295,12 @@ public class geteventdata : MonoBehaviour {
 			control.gpt[35].SetActive(false);
 		}
 
-		if(mmm["key"].ToString()=="passwordchange"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="passwordchange"){
+			if(message["result"].ToString()=="1"){
 				control.username.password=control.username.passwordchange;
 				control.alarms(55);
 			}
-			else if(mmm["result"].ToString()=="6"){
+			else if(message["result"].ToString()=="6"){
 				control.alarms(75);
 
 			}
@@ -1310,8 +1310,8 @@ public class geteventdata : MonoBehaviour {
 			}
 			control.gpt[35].SetActive(false);
 		}
-		if(mmm["key"].ToString()=="phonechange"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="phonechange"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(56);
 
 				control.gpt[63].SetActive(false);
@@ -1322,8 +1322,8 @@ public class geteventdata : MonoBehaviour {
 			}
 			control.gpt[35].SetActive(false);
 		}
-		if(mmm["key"].ToString()=="emailchange"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="emailchange"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(57);
 			}
 			else
@@ -1332,26 +1332,26 @@ public class geteventdata : MonoBehaviour {
 			}
 			control.gpt[35].SetActive(false);
 		}
-		if(mmm["key"].ToString()=="transfer"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="transfer"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(58);
 			}
-			if(mmm["result"].ToString()=="2"){
+			if(message["result"].ToString()=="2"){
 				control.alarms(85);
 			}
-			if(mmm["result"].ToString()=="6"){
+			if(message["result"].ToString()=="6"){
 				control.alarms(86);
 			}
-			if(mmm["result"].ToString()=="7"){
+			if(message["result"].ToString()=="7"){
 				control.alarms(88);
 			}
-			if(mmm["result"].ToString()=="8"){
+			if(message["result"].ToString()=="8"){
 				control.alarms(89);
 			}
-			if(mmm["result"].ToString()=="3"){
+			if(message["result"].ToString()=="3"){
 				control.alarms(59);
 				control.listtransfer();
-                control.username.money -= Convert.ToInt32(mmm["money"].ToString());
+                control.username.money -= Convert.ToInt32(message["money"].ToString());
                 control.setobj.setmoney(control.username.money);
                 control.webs.SendData ("{'key':'transferyou','user1':'"+control.gpt[29].GetComponent<InputField>().text.ToLower()+"','user2':'"+control.username.username+"','money':'"+control.gpt[28].GetComponent<InputField>().text.ToLower()+"','x':'0'}");
 				control.gpt[29].GetComponent<InputField>().text=string.Empty;
@@ -1359,92 +1359,90 @@ public class geteventdata : MonoBehaviour {
                 control.checktransection = false;
             }
 		}
-		if(mmm["key"].ToString()=="operation" && mmm["result"].ToString()=="0"){
+		if(message["key"].ToString()=="operation" && message["result"].ToString()=="0"){
 			control.alarms(87);
 		}
 
-			if(mmm["key"].ToString()=="divice" && mmm["result"].ToString()=="1"){
+			if(message["key"].ToString()=="divice" && message["result"].ToString()=="1"){
 			control.alarms(90);
-		}if(mmm["key"].ToString()=="email" && mmm["result"].ToString()=="1"){
+		}if(message["key"].ToString()=="email" && message["result"].ToString()=="1"){
 			control.alarms(106);
 		}
 
-		if(mmm["key"].ToString()=="forget"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="forget"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(69);
             }
-			if(mmm["result"].ToString()=="2"){
+			if(message["result"].ToString()=="2"){
 				control.alarms(82);
 			}
-			if(mmm["result"].ToString()=="0"){
+			if(message["result"].ToString()=="0"){
 				control.alarms(42);
 			}
 		}
          
-		if(mmm["key"].ToString()=="transferyou" && mmm["user1"].ToString()==control.username.username){
+		if(message["key"].ToString()=="transferyou" && message["user1"].ToString()==control.username.username){
 
             if(PlayerPrefs.GetInt("lang")==1){
-				control.alarmss (mmm["user2"].ToString()+" send "+mmm["money"].ToString()+" cheap for you");
+				control.alarmss (message["user2"].ToString()+" send "+message["money"].ToString()+" cheap for you");
 			}else{
-                PersianMaker pp = new PersianMaker();
-                string nn = mmm["user2"].ToString() + " " + mmm["money"].ToString() + "  چیپ برای شما ارسال کرد";
-				control.alarmss(nn);
+                control.alarmss(message["user2"].ToString() + " " + message["money"].ToString() + "  چیپ برای شما ارسال کرد");
 
             }
-			control.username.money+=Convert.ToInt32(mmm["money"].ToString());
+			control.username.money+=Convert.ToInt32(message["money"].ToString());
 			control.setobj.setmoney(control.username.money);
             control.checktransection = false;
         }
 
-		if(mmm["key"].ToString()=="activegame"){
-            GameObject sample = GameObject.Find("mother_observe");
+		if(message["key"].ToString()=="activegame"){
+            GameObject mother = GameObject.Find("mother_observe");
 
-			for(int i=0;i<mmm.Count-1;i++){
+			for(int i=0;i<message.Count-1;i++){
                 JsonData col;
 
 				try{
-                col= JsonMapper.ToObject(mmm[i.ToString()].ToString());
+                col= JsonMapper.ToObject(message[i.ToString()].ToString());
                 }catch(Exception E){
 					return;
 				}
                 GameObject row;
                 row = Instantiate(control.samplerowobserve, new Vector3(2, 0, 0), Quaternion.identity);
 
-                row.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
                 row.GetComponent<RectTransform>().sizeDelta = control.samplerowobserve.GetComponent<RectTransform>().sizeDelta;
-                int koja = col["room"].ToString().IndexOf("$");
-                string jhik = "1";
-                if(koja>1){
-				jhik=col["room"].ToString()[koja-1].ToString();
+                int dollar = col["room"].ToString().IndexOf("$");
+                string hands = "1";
+                if(dollar>1){
+				hands=col["room"].ToString()[dollar-1].ToString();
                 }
-                row.GetComponent<rowgame>().setobserve(col["username"].ToString(), col["harif"].ToString(), jhik, col["money"].ToString(), col["timer"].ToString(),col["room"].ToString());
+                row.GetComponent<rowgame>().setobserve(col["username"].ToString(), col["harif"].ToString(), hands, col["money"].ToString(), col["timer"].ToString(),col["room"].ToString());
 
                 row.transform.localScale = control.samplerowobserve.GetComponent<RectTransform>().localScale;
 			}
 
 		}
-		if(mmm["key"].ToString()=="gamehistory"){
-            GameObject sample = GameObject.Find("mother_gamehistory");
+		if(message["key"].ToString()=="gamehistory"){
+            GameObject mother = GameObject.Find("mother_gamehistory");
 
-            for (int i = 0; i < mmm.Count - 1; i++)
+            for (int i = 0; i < message.Count - 1; i++)
             {
                 JsonData col;
 				try{
-					col= JsonMapper.ToObject(mmm[i.ToString()].ToString());
+					col= JsonMapper.ToObject(message[i.ToString()].ToString());
 				}catch(Exception E){
 					return;
 				}
                 GameObject row;
                 row = Instantiate(control.samplerowgame, new Vector3(2, 0, 0), Quaternion.identity);
 
-                row.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
                 row.GetComponent<RectTransform>().sizeDelta = control.samplerowgame.GetComponent<RectTransform>().sizeDelta;
-                int koja = col["room"].ToString().IndexOf("$");
-                string jhik = "1";
-                if(koja>1){
-                    jhik=col["room"].ToString()[koja-1].ToString();
+                int dollar = col["room"].ToString().IndexOf("$");
+                string hands = "1";
+                if(dollar>1){
+                    hands=col["room"].ToString()[dollar-1].ToString();
                 }
-                row.GetComponent<rowgame>().set(col["money"].ToString(), jhik, col["username"].ToString(), col["harif"].ToString(), col["winner"].ToString(),col["num"].ToString());
+                row.GetComponent<rowgame>().set(col["money"].ToString(), hands, col["username"].ToString(), col["harif"].ToString(), col["winner"].ToString(),col["num"].ToString());
 
                 row.transform.localScale = control.samplerowgame.GetComponent<RectTransform>().localScale;
             }
@@ -1452,40 +1450,40 @@ public class geteventdata : MonoBehaviour {
             control.waitingrowgame.SetActive(false);
         }
 
-		if(mmm["key"].ToString() == "listboards"){
-			for(int i=0;i<mmm.Count-1;i++){
+		if(message["key"].ToString() == "listboards"){
+			for(int i=0;i<message.Count-1;i++){
 
-				JsonData col= JsonMapper.ToObject(mmm[i.ToString()].ToString());
+				JsonData col= JsonMapper.ToObject(message[i.ToString()].ToString());
 				control.roomBox[Convert.ToInt32(col["num"].ToString())].set(Convert.ToInt32(col["hand"].ToString()),Convert.ToInt32(col["price"].ToString()),Convert.ToInt32(col["comm"].ToString()));
 			}
 
-			GameObject sample=control.gpt[42];
-			for(int i=0;i<mmm.Count-1;i++){
-				JsonData col= JsonMapper.ToObject(mmm[i.ToString()].ToString());
+			GameObject mother=control.gpt[42];
+			for(int i=0;i<message.Count-1;i++){
+				JsonData col= JsonMapper.ToObject(message[i.ToString()].ToString());
 				GameObject ibox;
 				ibox = Instantiate(control.sampleinvite, new Vector3(1, 0, 0), Quaternion.identity);
-				ibox.transform.SetParent(sample.transform, false);
+				ibox.transform.SetParent(mother.transform, false);
 				ibox.GetComponent<RectTransform>().sizeDelta=control.sampleinvite.GetComponent<RectTransform>().sizeDelta;
 				ibox.GetComponent<roombox>().set(Convert.ToInt32(col["hand"].ToString()),Convert.ToInt32(col["price"].ToString()),Convert.ToInt32(col["comm"].ToString()));
 				ibox.GetComponent<roombox>().con=Convert.ToInt32(col["num"].ToString());
 				ibox.GetComponent<Text>().text=col["price"].ToString()+"T/"+col["hand"].ToString()+"h";
 				ibox.transform.localScale=control.sampleinvite.GetComponent<RectTransform>().localScale;
-				sample.transform.parent.gameObject.SetActive(false);
+				mother.transform.parent.gameObject.SetActive(false);
 
 			}
 
 		}
-		if(mmm["key"].ToString() == "listcart")
+		if(message["key"].ToString() == "listcart")
         {
-            GameObject sample = GameObject.Find("mother_cart");
+            GameObject mother = GameObject.Find("mother_cart");
 
-            for (int i = 0; i < mmm.Count - 1; i++)
+            for (int i = 0; i < message.Count - 1; i++)
             {
-                JsonData col = JsonMapper.ToObject(mmm[i.ToString()].ToString());
+                JsonData col = JsonMapper.ToObject(message[i.ToString()].ToString());
 
                 GameObject carts;
                 carts = Instantiate(control.samplecart, new Vector3(1, 0, 0), Quaternion.identity);
-                carts.transform.SetParent(sample.transform, false);
+                carts.transform.SetParent(mother.transform, false);
                 carts.GetComponent<RectTransform>().sizeDelta = control.samplecart.GetComponent<RectTransform>().sizeDelta;
                 carts.GetComponent<Text>().text = col["cartnumber"].ToString();
 
@@ -1493,13 +1491,13 @@ public class geteventdata : MonoBehaviour {
                 carts.transform.localScale = control.samplecart.GetComponent<RectTransform>().localScale;
 
             }
-            sample.transform.parent.gameObject.SetActive(false);
+            mother.transform.parent.gameObject.SetActive(false);
         }
-		if(mmm["key"].ToString()=="topwins" || mmm["key"].ToString()=="tophand" || mmm["key"].ToString() == "topplayer" ){
-			for(int i=0;i<mmm.Count-1;i++){
+		if(message["key"].ToString()=="topwins" || message["key"].ToString()=="tophand" || message["key"].ToString() == "topplayer" ){
+			for(int i=0;i<message.Count-1;i++){
 				
-				JsonData col= JsonMapper.ToObject(mmm[i.ToString()].ToString());
-				if(mmm["key"].ToString() == "topplayer"){
+				JsonData col= JsonMapper.ToObject(message[i.ToString()].ToString());
+				if(message["key"].ToString() == "topplayer"){
 					control.medals[i].set(col["username"].ToString(),(Convert.ToInt32(col["number"].ToString())/10).ToString());		
 				}else{
 				control.medals[i].set(col["username"].ToString(),col["number"].ToString());
@@ -1507,17 +1505,17 @@ public class geteventdata : MonoBehaviour {
 			}
 			control.gpt[34].SetActive(false);
 		}
-		if(mmm["key"].ToString()=="listtransection"){
+		if(message["key"].ToString()=="listtransection"){
 			Debug.Log("now here");
-            GameObject sample = GameObject.Find("mother_transection");
+            GameObject mother = GameObject.Find("mother_transection");
 
-			for(int i=0;i<mmm.Count-1;i++){
+			for(int i=0;i<message.Count-1;i++){
                 JsonData col;
-				col= JsonMapper.ToObject(mmm[i.ToString()].ToString());
+				col= JsonMapper.ToObject(message[i.ToString()].ToString());
 				GameObject row;
 				row = Instantiate(control.sampletransection, new Vector3(2, 0, 0), Quaternion.identity);
 				Debug.Log(i);
-				row.transform.SetParent(sample.transform, false);
+				row.transform.SetParent(mother.transform, false);
 				row.GetComponent<RectTransform>().sizeDelta=control.sampletransection.GetComponent<RectTransform>().sizeDelta;
 				row.GetComponent<rowgame>().set_transection(col["time"].ToString(),col["cheap"].ToString(),col["status"].ToString(),col["num"].ToString(),col["description"].ToString());
 			
@@ -1528,65 +1526,65 @@ public class geteventdata : MonoBehaviour {
 
         }
 
-		if(mmm["key"].ToString()=="listchat"){
-            GameObject sample = GameObject.Find("mother_chat");
+		if(message["key"].ToString()=="listchat"){
+            GameObject mother = GameObject.Find("mother_chat");
 
 
-			for(int i=0;i<mmm.Count-1;i++){
+			for(int i=0;i<message.Count-1;i++){
 
-				GameObject col;
-				JsonData row;
+				GameObject row;
+				JsonData col;
 				try{
 				
-				row= JsonMapper.ToObject(mmm[i.ToString()].ToString());
+				col= JsonMapper.ToObject(message[i.ToString()].ToString());
                 }catch(Exception E){
 					return;
 				}
-				if (row["manager"].ToString()=="1")
+				if (col["manager"].ToString()=="1")
                 {
-                    col = Instantiate(control.gpt[58], new Vector3(2, 0, 0), Quaternion.identity);
-                    col.GetComponent<RectTransform>().sizeDelta = control.gpt[58].GetComponent<RectTransform>().sizeDelta;
-                    col.transform.localScale = control.gpt[58].GetComponent<RectTransform>().localScale;
+                    row = Instantiate(control.gpt[58], new Vector3(2, 0, 0), Quaternion.identity);
+                    row.GetComponent<RectTransform>().sizeDelta = control.gpt[58].GetComponent<RectTransform>().sizeDelta;
+                    row.transform.localScale = control.gpt[58].GetComponent<RectTransform>().localScale;
                 }
 				else{
-					col = Instantiate(control.gpt[59], new Vector3(2, 0, 0), Quaternion.identity);
-					col.GetComponent<RectTransform>().sizeDelta=control.gpt[59].GetComponent<RectTransform>().sizeDelta;
-					col.transform.localScale = control.gpt[59].GetComponent<RectTransform>().localScale;
+					row = Instantiate(control.gpt[59], new Vector3(2, 0, 0), Quaternion.identity);
+					row.GetComponent<RectTransform>().sizeDelta=control.gpt[59].GetComponent<RectTransform>().sizeDelta;
+					row.transform.localScale = control.gpt[59].GetComponent<RectTransform>().localScale;
 				}
-				if(PlayerPrefs.GetInt("lastid")<Convert.ToInt32(row["num"].ToString())){
-					PlayerPrefs.SetInt("lastid",Convert.ToInt32(row["num"].ToString()));
+				if(PlayerPrefs.GetInt("lastid")<Convert.ToInt32(col["num"].ToString())){
+					PlayerPrefs.SetInt("lastid",Convert.ToInt32(col["num"].ToString()));
 				}
 		
 				
-                col.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
 				
-				col.GetComponent<chat>().set(row["text"].ToString(),control.avatarstring);
+				row.GetComponent<chat>().set(col["text"].ToString(),control.avatarstring);
 			}
 
 		}
-		if(mmm["key"].ToString()=="newchat"){
-			if(mmm["result"].ToString()=="1"){
-                GameObject sample = GameObject.Find("mother_chat");
+		if(message["key"].ToString()=="newchat"){
+			if(message["result"].ToString()=="1"){
+                GameObject mother = GameObject.Find("mother_chat");
 
 
-				GameObject col;
+				GameObject row;
 				
 				
-					col = Instantiate(control.gpt[59], new Vector3(2, 0, 0), Quaternion.identity);
-					col.GetComponent<RectTransform>().sizeDelta=control.gpt[59].GetComponent<RectTransform>().sizeDelta;
-					col.transform.localScale = control.gpt[59].GetComponent<RectTransform>().localScale;
+					row = Instantiate(control.gpt[59], new Vector3(2, 0, 0), Quaternion.identity);
+					row.GetComponent<RectTransform>().sizeDelta=control.gpt[59].GetComponent<RectTransform>().sizeDelta;
+					row.transform.localScale = control.gpt[59].GetComponent<RectTransform>().localScale;
 
-                col.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
 				
-				col.GetComponent<chat>().set(mmm["text"].ToString(),control.avatarstring);
+				row.GetComponent<chat>().set(message["text"].ToString(),control.avatarstring);
 
 				
 			}else{
 				control.alarms(42);
 			}
 		}
-		if(mmm["key"].ToString()=="bank"){
-			if(mmm["result"].ToString()=="6"){
+		if(message["key"].ToString()=="bank"){
+			if(message["result"].ToString()=="6"){
 				control.alarms(93);
 				control.gpt[35].SetActive(false);
                 control.checktransection = false;
@@ -1598,26 +1596,22 @@ public class geteventdata : MonoBehaviour {
 			}
 			JsonData col;
 			try{
-               col = JsonMapper.ToObject(mmm["result"].ToString());
+               col = JsonMapper.ToObject(message["result"].ToString());
             }catch(Exception E){
 				control.gpt[35].SetActive(false);
 				return;
 			}
 			if(col["message"].ToString()=="عملیات موفق"){
-				string mi=col["message"].ToString();
-				PersianMaker me= new PersianMaker();
-				mi=me.ToPersian(mi);
-				mi=mi.Replace("\n",string.Empty);
-				control.alarmss(mi);
-				control.username.money+=Convert.ToInt32(mmm["money"].ToString());
+				PersianMaker converter= new PersianMaker();
+				control.alarmss(converter.ToPersian(col["message"].ToString()).Replace("\n",string.Empty));
+				control.username.money+=Convert.ToInt32(message["money"].ToString());
 				control.setobj.setmoney(control.username.money);
 				for(int i=0;i<10;i++){
 					control.bank[i].text=string.Empty;
 				}
                 control.checktransection = false;
             }else{
-				string mm=col["message"].ToString();
-				control.alarmss(mm);
+				control.alarmss(col["message"].ToString());
 			}
             control.checktransection = false;
 			control.gpt[35].SetActive(false);
@@ -1627,8 +1621,8 @@ public class geteventdata : MonoBehaviour {
             control.bankcontrol=0;
 
 		}
-		if(mmm["key"].ToString()=="judgement"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="judgement"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(61);
 				control.gpt[39].SetActive(false);
 				control.gpt[40].SetActive(true);
@@ -1642,17 +1636,17 @@ public class geteventdata : MonoBehaviour {
 
 
 		}
-		if(mmm["key"].ToString()=="newcart"){
-			if(mmm["result"].ToString()=="1"){
+		if(message["key"].ToString()=="newcart"){
+			if(message["result"].ToString()=="1"){
 				control.alarms(54);
 				for(int i=0;i<4;i++){
 					control.cards[i].text=string.Empty;
 				}
 
 
-			}else if(mmm["result"].ToString()=="3"){
+			}else if(message["result"].ToString()=="3"){
 				control.alarms(83);
-			}else if(mmm["result"].ToString()=="4"){
+			}else if(message["result"].ToString()=="4"){
 				control.alarms(84);
 			}  else{
 				control.alarms(42);
@@ -1660,19 +1654,19 @@ public class geteventdata : MonoBehaviour {
 				control.gpt[35].SetActive(false);
 		}
 
-		if(mmm["key"].ToString()=="anotherplayer" && mmm["username"].ToString()==control.inputf[0].text){
+		if(message["key"].ToString()=="anotherplayer" && message["username"].ToString()==control.inputf[0].text){
 			control.alarms(62);
 		}
-		if(mmm["key"].ToString()=="listtransfer"){
-			GameObject sample = GameObject.Find("mother_transfer");
-			for (int i = 0; i < mmm.Count - 1; i++)
+		if(message["key"].ToString()=="listtransfer"){
+			GameObject mother = GameObject.Find("mother_transfer");
+			for (int i = 0; i < message.Count - 1; i++)
             {
                 
-                JsonData col = JsonMapper.ToObject(mmm[i.ToString()].ToString());
+                JsonData col = JsonMapper.ToObject(message[i.ToString()].ToString());
                 GameObject row;
                 row = Instantiate(control.sampletransfer, new Vector3(1, 0, 0), Quaternion.identity);
 
-                row.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
                 row.GetComponent<RectTransform>().sizeDelta = control.sampletransfer.GetComponent<RectTransform>().sizeDelta;
                 row.GetComponent<rowgame>().set_transfer(col["money"].ToString(), col["user2"].ToString(), col["time"].ToString());
 
@@ -1681,16 +1675,16 @@ public class geteventdata : MonoBehaviour {
 			control.gpt[35].SetActive(false);
 
 		}
-		if(mmm["key"].ToString()=="listrake"){
-            GameObject sample = GameObject.Find("mother_rake");
-            for (int i = 0; i < mmm.Count - 1; i++)
+		if(message["key"].ToString()=="listrake"){
+            GameObject mother = GameObject.Find("mother_rake");
+            for (int i = 0; i < message.Count - 1; i++)
             {
 
-                JsonData col = JsonMapper.ToObject(mmm[i.ToString()].ToString());
+                JsonData col = JsonMapper.ToObject(message[i.ToString()].ToString());
                 GameObject row;
                 row = Instantiate(control.samplerake, new Vector3(1, 0, 0), Quaternion.identity);
 
-                row.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
                 row.GetComponent<RectTransform>().sizeDelta = control.samplerake.GetComponent<RectTransform>().sizeDelta;
                 row.GetComponent<rowgame>().set_transfer(col["money"].ToString(), col["user2"].ToString(), col["time"].ToString());
 
@@ -1699,17 +1693,17 @@ public class geteventdata : MonoBehaviour {
             control.checkrake = true;
 		}
 
-		if(mmm["key"].ToString()=="listticket"){
-			GameObject sample= GameObject.Find("mother_listticket");
+		if(message["key"].ToString()=="listticket"){
+			GameObject mother= GameObject.Find("mother_listticket");
 			
 			
-			for(int i=0;i<mmm.Count-1;i++){
-				JsonData col= JsonMapper.ToObject(mmm[i.ToString()].ToString());
+			for(int i=0;i<message.Count-1;i++){
+				JsonData col= JsonMapper.ToObject(message[i.ToString()].ToString());
 				
 				GameObject row;
 				row = Instantiate(control.samplelistticket, new Vector3(2, 0, 0), Quaternion.identity);
 
-                row.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
                 row.GetComponent<RectTransform>().sizeDelta = control.samplelistticket.GetComponent<RectTransform>().sizeDelta;
                 row.GetComponent<rowgame>().set_ticket(col["num"].ToString(), col["topic"].ToString(),col["priority"].ToString(),col["title"].ToString(),col["time"].ToString(),col["text"].ToString(),col["close"].ToString());
 
@@ -1718,15 +1712,15 @@ public class geteventdata : MonoBehaviour {
 			control.gpt[35].SetActive(false);
 
 		}
-		if(mmm["key"].ToString()=="listcashout"){
-			GameObject sample = GameObject.Find("mother_cashout");
-			for (int i = 0; i < mmm.Count - 1; i++)
+		if(message["key"].ToString()=="listcashout"){
+			GameObject mother = GameObject.Find("mother_cashout");
+			for (int i = 0; i < message.Count - 1; i++)
 			{
-				JsonData col = JsonMapper.ToObject(mmm[i.ToString()].ToString());
+				JsonData col = JsonMapper.ToObject(message[i.ToString()].ToString());
 				GameObject row;
 				row = Instantiate(control.samplecashout, new Vector3(2, 0, 0), Quaternion.identity);
 
-                row.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
                 row.GetComponent<RectTransform>().sizeDelta = control.samplecashout.GetComponent<RectTransform>().sizeDelta;
                 row.GetComponent<rowgame>().set_cashout(col["num"].ToString(), col["money"].ToString(), col["cart"].ToString(), col["time"].ToString(), col["checks"].ToString(),col["fill"].ToString());
 				row.transform.localScale = control.samplecashout.GetComponent<RectTransform>().localScale;
@@ -1734,15 +1728,15 @@ public class geteventdata : MonoBehaviour {
 			control.gpt[35].SetActive(false);
 
 		}
-		if(mmm["key"].ToString()=="listjudgement"){
-            GameObject sample = GameObject.Find("mother_judgment");
-            for (int i = 0; i < mmm.Count - 1; i++)
+		if(message["key"].ToString()=="listjudgement"){
+            GameObject mother = GameObject.Find("mother_judgment");
+            for (int i = 0; i < message.Count - 1; i++)
             {
-                JsonData col = JsonMapper.ToObject(mmm[i.ToString()].ToString());
+                JsonData col = JsonMapper.ToObject(message[i.ToString()].ToString());
                 GameObject row;
                 row = Instantiate(control.samplejudgment, new Vector3(2, 0, 0), Quaternion.identity);
 
-                row.transform.SetParent(sample.transform, false);
+                row.transform.SetParent(mother.transform, false);
                 row.GetComponent<RectTransform>().sizeDelta = control.samplejudgment.GetComponent<RectTransform>().sizeDelta;
 
                 row.GetComponent<rowgame>().set_jud(col["gamenumber"].ToString(), col["cheap"].ToString(), col["result"].ToString(), col["user1"].ToString(), col["user2"].ToString(), col["resulttxt"].ToString(), col["text"].ToString());
@@ -1751,14 +1745,14 @@ public class geteventdata : MonoBehaviour {
             control.gpt[35].SetActive(false);
 
         }
-		if(mmm["key"].ToString()=="dice"){
+		if(message["key"].ToString()=="dice"){
 
 
 			if(control.observe){
 
                 if (control.observerinfo.MapIsReady)
                 {
-                    if (mmm["username"].ToString() == control.observerinfo.username2)
+                    if (message["username"].ToString() == control.observerinfo.username2)
                     {
                         for (int i = 0; i < 2; i++)
                         {
@@ -1766,8 +1760,8 @@ public class geteventdata : MonoBehaviour {
                             control.mydicem[i].GetComponent<SpriteRenderer>().enabled = false;
 
                         }
-                        control.otherdice[0] = Convert.ToInt32(mmm["col1"].ToString());
-                        control.otherdice[1] = Convert.ToInt32(mmm["col2"].ToString());
+                        control.otherdice[0] = Convert.ToInt32(message["col1"].ToString());
+                        control.otherdice[1] = Convert.ToInt32(message["col2"].ToString());
                         for (int i = 0; i < 2; i++)
                         {
 
@@ -1786,7 +1780,7 @@ public class geteventdata : MonoBehaviour {
 
                     }
 
-                    if (mmm["username"].ToString() == control.observerinfo.username1)
+                    if (message["username"].ToString() == control.observerinfo.username1)
                     {
                         for (int i = 0; i < 2; i++)
                         {
@@ -1794,8 +1788,8 @@ public class geteventdata : MonoBehaviour {
                             control.mydicem[i].GetComponent<SpriteRenderer>().enabled = false;
 
                         }
-                        control.tempdicenumber[0] = Convert.ToInt32(mmm["col1"].ToString());
-                        control.tempdicenumber[1] = Convert.ToInt32(mmm["col2"].ToString());
+                        control.tempdicenumber[0] = Convert.ToInt32(message["col1"].ToString());
+                        control.tempdicenumber[1] = Convert.ToInt32(message["col2"].ToString());
 
                         for (int i = 0; i < 2; i++)
                         {
@@ -1824,16 +1818,16 @@ public class geteventdata : MonoBehaviour {
 
 
 
-			if(mmm["username"].ToString()==control.otherusername.username){
-               if((Convert.ToInt32(mmm["id"].ToString())-control.otheridcommand)>=0){
+			if(message["username"].ToString()==control.otherusername.username){
+               if((Convert.ToInt32(message["id"].ToString())-control.otheridcommand)>=0){
 				control.dicecontrol=false;
 				for(int i=0;i<2;i++){
 					control.mydice[i].GetComponent<SpriteRenderer>().enabled=false;
 						control.mydicem[i].GetComponent<SpriteRenderer>().enabled=false;
 
 				}
-				control.otherdice[0]=Convert.ToInt32(mmm["col1"].ToString());
-				control.otherdice[1]=Convert.ToInt32(mmm["col2"].ToString());
+				control.otherdice[0]=Convert.ToInt32(message["col1"].ToString());
+				control.otherdice[1]=Convert.ToInt32(message["col2"].ToString());
 				for(int i=0;i<2;i++){
 					
 						control.dicem[i].GetComponent<SpriteRenderer>().enabled=false;
@@ -1863,24 +1857,24 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-		if(mmm["key"].ToString()=="emoji"){
+		if(message["key"].ToString()=="emoji"){
 
-			if(mmm["otherusername"].ToString()==control.username.username){
+			if(message["otherusername"].ToString()==control.username.username){
 
 
-				control.gpt[53].GetComponent<Image>().sprite=control.listemoji[Convert.ToInt32(mmm["num"].ToString())].gameObject.GetComponent<Image>().sprite;
+				control.gpt[53].GetComponent<Image>().sprite=control.listemoji[Convert.ToInt32(message["num"].ToString())].gameObject.GetComponent<Image>().sprite;
 
 				control.gpt[53].GetComponent<Animation>().Play("emoji");
 			}
-			if(mmm["username"].ToString()==control.username.username){
+			if(message["username"].ToString()==control.username.username){
 
 
-				control.gpt[54].GetComponent<Image>().sprite=control.listemoji[Convert.ToInt32(mmm["num"].ToString())].gameObject.GetComponent<Image>().sprite;
+				control.gpt[54].GetComponent<Image>().sprite=control.listemoji[Convert.ToInt32(message["num"].ToString())].gameObject.GetComponent<Image>().sprite;
 				control.gpt[54].GetComponent<Animation>().Play("emoji");
 			}
 		}
-		if(mmm["key"].ToString()=="loss"){
-			if(mmm["username"].ToString()==control.otherusername.username){
+		if(message["key"].ToString()=="loss"){
+			if(message["username"].ToString()==control.otherusername.username){
 				control.roomname.mywinhand++;
 				control.sendeventwin(control.myturn);
 
@@ -1889,8 +1883,8 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-        if (mmm["key"].ToString() == "checkifuser2"){
-            if(mmm["username"].ToString() == control.username.username)
+        if (message["key"].ToString() == "checkifuser2"){
+            if(message["username"].ToString() == control.username.username)
             {
                 control.controlsendeventwin = -1;
 
@@ -1899,7 +1893,7 @@ public class geteventdata : MonoBehaviour {
 
             }
         }
-		if(mmm["key"].ToString()=="move"){
+		if(message["key"].ToString()=="move"){
             if (control.busymove)
             {
                 return;
@@ -1910,11 +1904,11 @@ public class geteventdata : MonoBehaviour {
                 {
                     if (control.observerinfo.MapIsReady)
                     {
-                            if (mmm["username"].ToString() == control.observerinfo.nowturn)
+                            if (message["username"].ToString() == control.observerinfo.nowturn)
                             {
-                                int koja = 0;
-                                int col1 = Convert.ToInt32(mmm["col1"].ToString()) + 1;
-                                int col2 = Convert.ToInt32(mmm["col2"].ToString()) + 1;
+                                int moves = 0;
+                                int col1 = Convert.ToInt32(message["col1"].ToString()) + 1;
+                                int col2 = Convert.ToInt32(message["col2"].ToString()) + 1;
 
                                 if (col1 > -99)
                                 {
@@ -1928,11 +1922,11 @@ public class geteventdata : MonoBehaviour {
                                         col1 = 26;
                                     }
                                     control.setslice(col2, col1);
-                                    koja++;
+                                    moves++;
 
                                 }
-                                col1 = Convert.ToInt32(mmm["col3"].ToString()) + 1;
-                                col2 = Convert.ToInt32(mmm["col4"].ToString()) + 1;
+                                col1 = Convert.ToInt32(message["col3"].ToString()) + 1;
+                                col2 = Convert.ToInt32(message["col4"].ToString()) + 1;
 
                                 if (col1 > -99)
                                 {
@@ -1946,11 +1940,11 @@ public class geteventdata : MonoBehaviour {
                                         col1 = 26;
                                     }
                                     control.setslice(col2, col1);
-                                    koja++;
+                                    moves++;
 
                                 }
-                                col1 = Convert.ToInt32(mmm["col5"].ToString()) + 1;
-                                col2 = Convert.ToInt32(mmm["col6"].ToString()) + 1;
+                                col1 = Convert.ToInt32(message["col5"].ToString()) + 1;
+                                col2 = Convert.ToInt32(message["col6"].ToString()) + 1;
 
                                 if (col1 > -99)
                                 {
@@ -1964,11 +1958,11 @@ public class geteventdata : MonoBehaviour {
                                         col1 = 26;
                                     }
                                     control.setslice(col2, col1);
-                                    koja++;
+                                    moves++;
 
                                 }
-                                col1 = Convert.ToInt32(mmm["col7"].ToString()) + 1;
-                                col2 = Convert.ToInt32(mmm["col8"].ToString()) + 1;
+                                col1 = Convert.ToInt32(message["col7"].ToString()) + 1;
+                                col2 = Convert.ToInt32(message["col8"].ToString()) + 1;
 
                                 if (col1 > -99)
                                 {
@@ -1982,10 +1976,10 @@ public class geteventdata : MonoBehaviour {
                                         col1 = 26;
                                     }
                                     control.setslice(col2, col1);
-                                    koja++;
+                                    moves++;
 
                                 }
-                                StartCoroutine(control.moveothers(koja));
+                                StartCoroutine(control.moveothers(moves));
 
                                 control.observerControl.ChangeTurn();
 
@@ -1995,13 +1989,13 @@ public class geteventdata : MonoBehaviour {
                     return;
                 }
 				control.forbiddenpawn=null;
-                control.setlog(mmm.ToString());
+                control.setlog(message.ToString());
                 Debug.Log(control.otherusername.username);
-                Debug.Log(mmm["id"].ToString()+"   "+control.otheridcommand);
+                Debug.Log(message["id"].ToString()+"   "+control.otheridcommand);
 				if(control.inchangehand==false)
-				if(Convert.ToInt32(mmm["id"].ToString())-control.otheridcommand==1){
+				if(Convert.ToInt32(message["id"].ToString())-control.otheridcommand==1){
 					Debug.Log("xxx1");
-                    if (mmm["username"].ToString()==control.otherusername.username){
+                    if (message["username"].ToString()==control.otherusername.username){
 					    control.cansend=true;
 						control.reciveok();
 						control.clearslice();
@@ -2014,10 +2008,10 @@ public class geteventdata : MonoBehaviour {
 							control.gpt[55].SetActive(false);
 				
 					}
-					control.otheridcommand=Convert.ToInt32(mmm["id"].ToString());
-					int koja =0;
-					int col1=Convert.ToInt32(mmm["col1"].ToString())+1;
-					int col2=Convert.ToInt32(mmm["col2"].ToString())+1;
+					control.otheridcommand=Convert.ToInt32(message["id"].ToString());
+					int moves =0;
+					int col1=Convert.ToInt32(message["col1"].ToString())+1;
+					int col2=Convert.ToInt32(message["col2"].ToString())+1;
 
 					if(col1>-99){
 						if(col2==0){
@@ -2028,11 +2022,11 @@ public class geteventdata : MonoBehaviour {
 							col1=26;
 						}
 						control.setslice(col2,col1);
-						koja++;
+						moves++;
 						
 					}
-					col1=Convert.ToInt32(mmm["col3"].ToString())+1;
-					col2=Convert.ToInt32(mmm["col4"].ToString())+1;
+					col1=Convert.ToInt32(message["col3"].ToString())+1;
+					col2=Convert.ToInt32(message["col4"].ToString())+1;
 					
 					if(col1>-99){
 						if(col2==0){
@@ -2043,11 +2037,11 @@ public class geteventdata : MonoBehaviour {
 							col1=26;
 						}
 						control.setslice(col2,col1);
-						koja++;
+						moves++;
 						
 					}
-					col1=Convert.ToInt32(mmm["col5"].ToString())+1;
-					col2=Convert.ToInt32(mmm["col6"].ToString())+1;
+					col1=Convert.ToInt32(message["col5"].ToString())+1;
+					col2=Convert.ToInt32(message["col6"].ToString())+1;
 					
 					if(col1>-99){
 						if(col2==0){
@@ -2058,11 +2052,11 @@ public class geteventdata : MonoBehaviour {
 							col1=26;
 						}
 						control.setslice(col2,col1);
-						koja++;
+						moves++;
 						
 					}
-					col1=Convert.ToInt32(mmm["col7"].ToString())+1;
-					col2=Convert.ToInt32(mmm["col8"].ToString())+1;
+					col1=Convert.ToInt32(message["col7"].ToString())+1;
+					col2=Convert.ToInt32(message["col8"].ToString())+1;
 					
 					if(col1>-99){
 						if(col2==0){
@@ -2073,10 +2067,10 @@ public class geteventdata : MonoBehaviour {
 							col1=26;
 						}
 						control.setslice(col2,col1);
-						koja++;
+						moves++;
 						
 					}
-					StartCoroutine(control.moveothers(koja));
+					StartCoroutine(control.moveothers(moves));
 					if(control.myturn=="black"){
 						control.nowturn="black";
 					}else{
@@ -2088,7 +2082,7 @@ public class geteventdata : MonoBehaviour {
 						}
 
 					
-					control.weber.add ("id",mmm["id"].ToString());
+					control.weber.add ("id",message["id"].ToString());
 					control.weber.add ("username",control.username.username);
 					control.weber.add ("otherusername",control.otherusername.username);
 						control.weber.webconnect("ok");
@@ -2098,14 +2092,14 @@ public class geteventdata : MonoBehaviour {
 				control.timergame=control.timer1;
 				control.timertext=control.gpt[12].GetComponent<Text>();
 				control.timergamef =39;
-					StartCoroutine(control.showroll(koja));
+					StartCoroutine(control.showroll(moves));
 
 
 
 
 					if(control.dicecontrol){
 						Debug.Log("dice roll");
-						if(Convert.ToInt32(mmm["dice1"].ToString())!=0 && Convert.ToInt32(mmm["dice2"].ToString())!=0){
+						if(Convert.ToInt32(message["dice1"].ToString())!=0 && Convert.ToInt32(message["dice2"].ToString())!=0){
 							control.dicecontrol=false;
 						}
 
@@ -2115,8 +2109,8 @@ public class geteventdata : MonoBehaviour {
 							control.mydicem[i].GetComponent<SpriteRenderer>().enabled=false;
 							
 						}
-						control.otherdice[0]=Convert.ToInt32(mmm["dice1"].ToString());
-						control.otherdice[1]=Convert.ToInt32(mmm["dice2"].ToString());
+						control.otherdice[0]=Convert.ToInt32(message["dice1"].ToString());
+						control.otherdice[1]=Convert.ToInt32(message["dice2"].ToString());
 						
 						for(int i=0;i<2;i++){
 							
@@ -2132,7 +2126,7 @@ public class geteventdata : MonoBehaviour {
 				}
                 
 
-				if(mmm["username"].ToString()==control.username.username){
+				if(message["username"].ToString()==control.username.username){
 
 
 					if(control.timergame!=control.timer2){
@@ -2157,7 +2151,7 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-		if(mmm["key"].ToString()=="winhand"){
+		if(message["key"].ToString()=="winhand"){
 			try {
 				if (control.observe)
 				{
@@ -2171,8 +2165,8 @@ public class geteventdata : MonoBehaviour {
 
 
 
-				if(mmm["username"].ToString()==control.username.username){
-                        if (mmm["mars"].ToString() == "1")
+				if(message["username"].ToString()==control.username.username){
+                        if (message["mars"].ToString() == "1")
                         {
                             control.tablob.win(1);
                         }
@@ -2181,7 +2175,7 @@ public class geteventdata : MonoBehaviour {
 					StartCoroutine(control.newrnadwait());
 
 
-				}else if(mmm["username"].ToString()==control.otherusername.username){
+				}else if(message["username"].ToString()==control.otherusername.username){
 
 
 				}
@@ -2191,7 +2185,7 @@ public class geteventdata : MonoBehaviour {
 				control.setlog("winhand"+E);
 			}
 		}
-		if(mmm["key"].ToString()=="win"){
+		if(message["key"].ToString()=="win"){
 			try {
 				if (control.observe) {
 
@@ -2208,19 +2202,19 @@ public class geteventdata : MonoBehaviour {
                         return;
                     }
 
-				control.gpt[94].GetComponent<InputField>().text=mmm["ramz"].ToString();
+				control.gpt[94].GetComponent<InputField>().text=message["ramz"].ToString();
 
-				if(mmm["username"].ToString()==control.username.username){
+				if(message["username"].ToString()==control.username.username){
 
-                        if (mmm["mars"].ToString() == "1")
+                        if (message["mars"].ToString() == "1")
                         {
                             control.tablob.win(1);
                         }
 				control.gpt[55].SetActive(false);
 						control.tablob.win(1);
-						int yek = 100-control.roomname.comm;
+						int share = 100-control.roomname.comm;
 						if(control.gettypegame()!="tm"){
-							control.username.money+=Convert.ToInt32(control.roomname.money)*yek/100;
+							control.username.money+=Convert.ToInt32(control.roomname.money)*share/100;
 
 							control.setobj.setmoney(control.username.money);
 						control.audiob[9].Play();
@@ -2243,10 +2237,10 @@ public class geteventdata : MonoBehaviour {
 						}
                         control.finishgame();
 
-                }else if(mmm["username"].ToString()==control.otherusername.username){
+                }else if(message["username"].ToString()==control.otherusername.username){
 
 
-                        if (mmm["mars"].ToString() == "1")
+                        if (message["mars"].ToString() == "1")
                         {
                             control.tablob.win(0);
 
@@ -2256,7 +2250,7 @@ public class geteventdata : MonoBehaviour {
 				control.roomname.otherwinhand++;
 				control.tablob.win(0);
 
-                        control.gpt[94].GetComponent<InputField>().text = mmm["ramz"].ToString();
+                        control.gpt[94].GetComponent<InputField>().text = message["ramz"].ToString();
 
                         control.audiob[10].Play();
 						if(control.gettypegame()!="tm"){
@@ -2285,17 +2279,17 @@ public class geteventdata : MonoBehaviour {
 			}
 		}
 
-		if(mmm["key"].ToString()=="winintm"){
-            if (mmm["winner"].ToString() != control.username.username)
+		if(message["key"].ToString()=="winintm"){
+            if (message["winner"].ToString() != control.username.username)
             {
-                control.tm.win(mmm["winner"].ToString(), mmm["losser"].ToString());
+                control.tm.win(message["winner"].ToString(), message["losser"].ToString());
             }
 
 		}
 
-		if(mmm["key"].ToString()=="ok"){
-			if(mmm["username"].ToString()==control.otherusername.username){
-				if(mmm["id"].ToString()==control.myidcommand.ToString())
+		if(message["key"].ToString()=="ok"){
+			if(message["username"].ToString()==control.otherusername.username){
+				if(message["id"].ToString()==control.myidcommand.ToString())
 				{
 
 				control.reciveok();
@@ -2359,17 +2353,15 @@ public class geteventdata : MonoBehaviour {
 
 
 	public IEnumerator getip(){
-		UTF8Encoding encoding = new UTF8Encoding();
-		string url = "https://api.ipify.org/?format=json";
-		WWW www = new WWW(url);
+		WWW www = new WWW("https://api.ipify.org/?format=json");
 		
 		yield return www;
 		
 		if (www.error == null)
 		{
 			try {
-				JsonData mmm= JsonMapper.ToObject(www.text);
-				control.iplocation=mmm["ip"].ToString();
+				JsonData message= JsonMapper.ToObject(www.text);
+				control.iplocation=message["ip"].ToString();
 				control.weber.add2("ip",control.iplocation);
 				control.weber.add2("email",control.myemail[0].GetComponent<InputField>().text);
 				control.weber.bank();
@@ -2404,8 +2396,8 @@ public class geteventdata : MonoBehaviour {
 			control.mydicem[i].GetComponent<SpriteRenderer>().enabled=false;
 			
 		}
-		control.tempdicenumber[0]=Convert.ToInt32(4);
-		control.tempdicenumber[1]=Convert.ToInt32(1);
+		control.tempdicenumber[0]=4;
+		control.tempdicenumber[1]=1;
 		for(int i=0;i<2;i++){
 			control.mydicem[i].GetComponent<SpriteRenderer>().enabled=false;
 			control.mydice[i].GetComponent<SpriteRenderer>().enabled=true;
@@ -2420,7 +2412,6 @@ public class geteventdata : MonoBehaviour {
     public void getdata2(string s)
     {
         Debug.Log(s);
-        bool til = false;
         if (firstlogin == 0)
         {
             control.Cap[0].getcapcha();
@@ -2434,10 +2425,10 @@ public class geteventdata : MonoBehaviour {
 
 
 
-        JsonData mmm;
+        JsonData message;
         try
         {
-            mmm = JsonMapper.ToObject(s);
+            message = JsonMapper.ToObject(s);
         }
         catch (Exception E)
         {
@@ -2449,23 +2440,22 @@ public class geteventdata : MonoBehaviour {
 
             control.gpt[35].SetActive(false);
 
-            til = true;
             return;
         }
-        if (mmm["key"].ToString() == "continue")
+        if (message["key"].ToString() == "continue")
         {
-            if (mmm["gamenumber"].ToString() == control.enfegar.turn)
+            if (message["gamenumber"].ToString() == control.enfegar.turn)
             {
                 if (control.enfegar.status == "ingame")
                 {
-                    control.enfegar.intime = float.Parse(mmm["nownumber"].ToString()) / 1000;
+                    control.enfegar.intime = float.Parse(message["nownumber"].ToString()) / 1000;
                 }
                 else
                 {
-                    control.enfegar.intime = float.Parse(mmm["nownumber"].ToString()) / 1000;
+                    control.enfegar.intime = float.Parse(message["nownumber"].ToString()) / 1000;
 
                     control.enfegar.status = "ingame";
-                    control.enfegar.turn = mmm["gamenumber"].ToString();
+                    control.enfegar.turn = message["gamenumber"].ToString();
                     control.enfegar.intime = 0;
                     control.enfegar.pregame = false;
                     control.enfegar.ingame = true;
@@ -2477,7 +2467,7 @@ public class geteventdata : MonoBehaviour {
                         control.enfegar.siah.SetActive(true);
                     }
                     control.enfegar.betbtn.GetComponent<Button>().interactable = false;
-                    control.enfegar.intime = float.Parse(mmm["nownumber"].ToString()) / 1000;
+                    control.enfegar.intime = float.Parse(message["nownumber"].ToString()) / 1000;
                 }
 
             }
@@ -2486,7 +2476,7 @@ public class geteventdata : MonoBehaviour {
                 control.enfegar.status = "pregame";
                 control.enfegar.mothergraph.GetComponent<StreamingGraph>().delete();
                 control.enfegar.board[0].SetActive(false);
-                control.enfegar.turn = mmm["gamenumber"].ToString();
+                control.enfegar.turn = message["gamenumber"].ToString();
                 control.enfegar.board[1].SetActive(true);
                 control.enfegar.txt[0].text = "Finish Round";
                 control.enfegar.pregame = true;
@@ -2501,10 +2491,10 @@ public class geteventdata : MonoBehaviour {
                 control.enfegar.siah.SetActive(false);
                 if (control.enfegar.status == "ingame")
                 {
-                    control.enfegar.intime = float.Parse(mmm["nownumber"].ToString()) / 1000;
+                    control.enfegar.intime = float.Parse(message["nownumber"].ToString()) / 1000;
 
                     control.enfegar.status = "ingame";
-                    control.enfegar.turn = mmm["gamenumber"].ToString();
+                    control.enfegar.turn = message["gamenumber"].ToString();
                     control.enfegar.intime = 0;
                     control.enfegar.pregame = false;
                     control.enfegar.ingame = true;
@@ -2516,13 +2506,13 @@ public class geteventdata : MonoBehaviour {
                         control.enfegar.siah.SetActive(true);
                     }
                     control.enfegar.betbtn.GetComponent<Button>().interactable = false;
-                    control.enfegar.intime = float.Parse(mmm["nownumber"].ToString()) / 1000;
+                    control.enfegar.intime = float.Parse(message["nownumber"].ToString()) / 1000;
                 }
                 Debug.Log("in other game");
             }
         }
 
-        if (mmm["key"].ToString() == "enfegarconnected")
+        if (message["key"].ToString() == "enfegarconnected")
         {
             control.loginenfegar();
             if (control.enfegar.beep)
@@ -2534,11 +2524,11 @@ public class geteventdata : MonoBehaviour {
 
 
 
-        if (mmm["key"].ToString() == "loginenfegar")
+        if (message["key"].ToString() == "loginenfegar")
         {
             if (!control.enfegar.beep)
             {
-                if (mmm["result"].ToString() == "1")
+                if (message["result"].ToString() == "1")
                 {
                     control.enfegar.status = "wait";
                     control.enfegar.beep = true;
@@ -2546,9 +2536,9 @@ public class geteventdata : MonoBehaviour {
                     control.enfegar.board[1].SetActive(true);
                     control.enfegar.txt[0].text = "please wait for the next round...";
                     control.enfegar.txt[1].text = string.Empty;
-                    control.enfegar.chip.text = mmm["money"].ToString();
-                    control.enfegar.usernamelabel.text = mmm["username"].ToString();
-                    control.enfegar.set_money(mmm["money"].ToString());
+                    control.enfegar.chip.text = message["money"].ToString();
+                    control.enfegar.usernamelabel.text = message["username"].ToString();
+                    control.enfegar.set_money(message["money"].ToString());
 
                     control.gpt[95].SetActive(true);
 
@@ -2562,15 +2552,15 @@ public class geteventdata : MonoBehaviour {
             control.enfegar.disconnect.SetActive(false);
 
         }
-        if (mmm["key"].ToString() == "prestart")
+        if (message["key"].ToString() == "prestart")
         {
 
         }
-        if (mmm["key"].ToString() == "finishgame")
+        if (message["key"].ToString() == "finishgame")
         {
             control.enfegar.status = "pregame";
             control.enfegar.board[0].SetActive(false);
-            control.enfegar.turn = mmm["gamenumber"].ToString();
+            control.enfegar.turn = message["gamenumber"].ToString();
             control.enfegar.board[1].SetActive(true);
             control.enfegar.txt[0].text = "Finish Round";
             control.enfegar.pregame = true;
@@ -2580,25 +2570,25 @@ public class geteventdata : MonoBehaviour {
             control.enfegar.txt[1].gameObject.SetActive(false);
             control.enfegar.cl = 3;
             control.enfegar.finishgame();
-            control.enfegar.newhistory(mmm["bet"].ToString(), control.enfegar.stopbetnow[0], control.enfegar.stopbetnow[1]);
+            control.enfegar.newhistory(message["bet"].ToString(), control.enfegar.stopbetnow[0], control.enfegar.stopbetnow[1]);
             control.enfegar.stopbetnow[0] = "-";
             control.enfegar.stopbetnow[1] = "-";
 
             control.enfegar.siah.SetActive(false);
-            control.enfegar.number[0].text = mmm["bet"].ToString();
+            control.enfegar.number[0].text = message["bet"].ToString();
             StartCoroutine(control.enfegar.autobet());
         }
 
 
-        if (mmm["key"].ToString() == "beep" && mmm["result"].ToString()=="1")
+        if (message["key"].ToString() == "beep" && message["result"].ToString()=="1")
         {
             control.enfegar.beepenf();
         }
 
-        if (mmm["key"].ToString() == "startgame")
+        if (message["key"].ToString() == "startgame")
         {
             control.enfegar.status = "ingame";
-            control.enfegar.turn = mmm["gamenumber"].ToString();
+            control.enfegar.turn = message["gamenumber"].ToString();
             control.enfegar.intime = 0;
             control.enfegar.pregame = false;
             control.enfegar.ingame = true;
@@ -2616,49 +2606,49 @@ public class geteventdata : MonoBehaviour {
 
         }
 
-        if (mmm["key"].ToString() == "setbet" && mmm["result"].ToString()=="1")
+        if (message["key"].ToString() == "setbet" && message["result"].ToString()=="1")
         {
 
-            if (mmm["username"].ToString() == control.username.username)
+            if (message["username"].ToString() == control.username.username)
             {
-                control.enfegar.newplayer(mmm["username"].ToString(), mmm["bet"].ToString());
+                control.enfegar.newplayer(message["username"].ToString(), message["bet"].ToString());
 
             }
             else
             {
-                control.enfegar.newplayer2(mmm["username"].ToString(), mmm["bet"].ToString());
+                control.enfegar.newplayer2(message["username"].ToString(), message["bet"].ToString());
 
             }
             
         }
-        if (mmm["key"].ToString() == "stopplayer" && mmm["result"].ToString() == "1")
+        if (message["key"].ToString() == "stopplayer" && message["result"].ToString() == "1")
         {
 
-            if (mmm["username"].ToString() == control.username.username)
+            if (message["username"].ToString() == control.username.username)
             {
-                control.enfegar.stopbet(mmm["username"].ToString(), mmm["bet"].ToString());
+                control.enfegar.stopbet(message["username"].ToString(), message["bet"].ToString());
 
             }
             else
             {
-                control.enfegar.stopbet2(mmm["username"].ToString(), mmm["bet"].ToString());
+                control.enfegar.stopbet2(message["username"].ToString(), message["bet"].ToString());
 
             }
 
         }
 
-        if (mmm["key"].ToString() == "historynumber")
+        if (message["key"].ToString() == "historynumber")
         {
-            int many = Convert.ToInt32(mmm["result"].ToString());
+            int many = Convert.ToInt32(message["result"].ToString());
             for (int i = 1; i < many+1; i++)
             {
-                control.enfegar.newhistory(mmm["value"+i.ToString()].ToString(), "-", "-");
+                control.enfegar.newhistory(message["value"+i.ToString()].ToString(), "-", "-");
             }
 
         }
-        if (mmm["key"].ToString() == "newchat")
+        if (message["key"].ToString() == "newchat")
         {
-            control.enfegar.newchat(mmm["username"].ToString(), mmm["message"].ToString());
+            control.enfegar.newchat(message["username"].ToString(), message["message"].ToString());
 
         }
 
@@ -2671,65 +2661,65 @@ public class geteventdata : MonoBehaviour {
 
     }
 
-	private IEnumerator invite(JsonData mmm){
+	private IEnumerator invite(JsonData message){
 
 		yield return new WaitForSeconds(2);
 
-		invition(mmm);
+		invition(message);
 
 		
 	}
-	private void invition(JsonData mmm){
-		if(mmm["user1"].ToString()==control.username.username){
+	private void invition(JsonData message){
+		if(message["user1"].ToString()==control.username.username){
 			
 			bool keep=true;
 			if(control.observe){
-				control.webs.SendData ("{'key':'inviteans','user1':'"+mmm["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
+				control.webs.SendData ("{'key':'inviteans','user1':'"+message["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
 				keep=false;
 				return ;
 			}
 			if(control.ingame){
 				
-				control.webs.SendData ("{'key':'inviteans','user1':'"+mmm["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
+				control.webs.SendData ("{'key':'inviteans','user1':'"+message["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
 				keep=false;
 				return ;
 			}
 			if(control.incasino){
-				control.webs.SendData ("{'key':'inviteans','user1':'"+mmm["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
+				control.webs.SendData ("{'key':'inviteans','user1':'"+message["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
 				keep=false;
 				return ;
 			}
 			if(control.insearch){
 				
-				control.webs.SendData ("{'key':'inviteans','user1':'"+mmm["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
+				control.webs.SendData ("{'key':'inviteans','user1':'"+message["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
 				keep=false;
 				return ;
 			}
 			if(control.gpt[2].active){
 				
-				control.webs.SendData ("{'key':'inviteans','user1':'"+mmm["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
+				control.webs.SendData ("{'key':'inviteans','user1':'"+message["user2"].ToString()+"','user2':'"+control.username.username+"','result':'"+"3"+"','x':'0'}");
 				keep=false;
 				return ;
 			}
 			
 			if(keep){
 				control.audiob[8].Play();
-				control.otherusername.username=mmm["user2"].ToString();
-				control.gpt[43].GetComponent<invitebox>().set(mmm["user2"].ToString(),mmm["hand"].ToString(),mmm["avatar"].ToString(),mmm["cheap"].ToString(),mmm["user2"].ToString());
-				control.lastroombox=control.roomBox[Convert.ToInt32(mmm["roomibox"].ToString())];
+				control.otherusername.username=message["user2"].ToString();
+				control.gpt[43].GetComponent<invitebox>().set(message["user2"].ToString(),message["hand"].ToString(),message["avatar"].ToString(),message["cheap"].ToString(),message["user2"].ToString());
+				control.lastroombox=control.roomBox[Convert.ToInt32(message["roomibox"].ToString())];
 				control.gpt[43].GetComponent<invitebox>().invite_alarm();
 				
 			}
 		}
 	}
-	private IEnumerator games(JsonData mmm){
+	private IEnumerator games(JsonData message){
 		yield return new WaitForSeconds(3);
 		if(gamecontrol){
-			control.roomname.name=mmm["roomname"].ToString();
+			control.roomname.name=message["roomname"].ToString();
 			Debug.Log("aaaa");
 				control.weber.add ("username", control.username.username);
 				control.weber.add ("password", control.username.password);
-				control.weber.add ("harif"   , mmm["username"].ToString());
+				control.weber.add ("harif"   , message["username"].ToString());
 				control.weber.add ("room"    , control.roomname.name);
 				Debug.Log("aaaa");
 				control.weber.add ("turnnow"   , control.nowturn);
@@ -2742,25 +2732,25 @@ public class geteventdata : MonoBehaviour {
 				control.weber.add ("hash"   , control.roomname.hash);
 				control.weber.add ("gamenumber"   , control.roomname.gamenumber.ToString());
 				Debug.Log("aaaa");
-				control.roomname.hash=mmm["hash"].ToString();
+				control.roomname.hash=message["hash"].ToString();
 				
 				control.weber.add ("time"   , control.roomname.hash);
 				
 				
 				control.weber.webconnect ("gamer");
 				Debug.Log("aaaa");
-				StartCoroutine(games(mmm));
+				StartCoroutine(games(message));
 		}
 				
 	}
 
-	private IEnumerator inviteanss(JsonData mmm)
+	private IEnumerator inviteanss(JsonData message)
 
 	{
 		
 		yield return new WaitForSeconds(3);
 		
-		control.webs.SendData ("{'key':'invite','user1':'"+mmm["friend"].ToString()+"','user2':'"+control.username.username+"','cheap':'"+mmm["money"].ToString()+"','hand':'"+control.lastroombox.hand.ToString()+"','roomibox':'"+control.lastroombox.con.ToString()+"','avatar':'"+control.username.avatar.ToString()+"','roomname':'"+control.username.username+""+"','x':'0'}");
+		control.webs.SendData ("{'key':'invite','user1':'"+message["friend"].ToString()+"','user2':'"+control.username.username+"','cheap':'"+message["money"].ToString()+"','hand':'"+control.lastroombox.hand.ToString()+"','roomibox':'"+control.lastroombox.con.ToString()+"','avatar':'"+control.username.avatar.ToString()+"','roomname':'"+control.username.username+""+"','x':'0'}");
 
 	}
 }

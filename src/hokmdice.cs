@@ -178,7 +178,7 @@ public class hokmdice : MonoBehaviour
     /// Returns which die must be played from the row numberrowt (1-based), 0 or 1, or -1 when there
     /// is no forced choice.
     /// </summary>
-    public int claculate(int numrowt)
+    public int calculate(int numrowt)
     {
         Debug.Log("claculate ");
         //Now1 : we calculate dice can go two place or no?
@@ -217,8 +217,8 @@ public class hokmdice : MonoBehaviour
 
         dicenumber[0]=control.dicenumber[0];
         dicenumber[1]=control.dicenumber[1];
-        int aa=0;
-        int bb=0;
+        int orders=0;
+        int forced=0;
         int i=0;
 
         // Snapshots the live board into rows so the simulated moves below never touch real state.
@@ -383,10 +383,10 @@ public class hokmdice : MonoBehaviour
             if(i<24)
             {
                 Debug.Log("res");
-                aa++;
-                bb=0;
+                orders++;
+                forced=0;
             }
-            Debug.Log(i+" after dice1 res is :"+aa);
+            Debug.Log(i+" after dice1 res is :"+orders);
             control.dicenumber[0]=dicenumber[0];
             control.dicenumber[1]=dicenumber[1];
 
@@ -446,18 +446,18 @@ public class hokmdice : MonoBehaviour
             if(i<24)
             {
                 Debug.Log("res");
-                aa++;
-                bb=1;
+                orders++;
+                forced=1;
             }
             
-            Debug.Log(i+" after dice2 res is :"+aa);
-            Debug.Log(aa+" "+bb+"****************");
+            Debug.Log(i+" after dice2 res is :"+orders);
+            Debug.Log(orders+" "+forced+"****************");
 
 
-            // Only one order allowed follow-up play, and bb records which die must go first.
-            if(aa==1)
+            // Only one order allowed follow-up play, and forced records which die must go first.
+            if(orders==1)
             {
-                return bb;
+                return forced;
             }
         }
         //Now2
@@ -472,7 +472,7 @@ public class hokmdice : MonoBehaviour
     {
         Debug.Log("calculate2");
         int i=0;
-        int cunt=0;
+        int count=0;
         for(i=0;i<24;i++)
         {
             rows[i].nowcolor=fixedrows[i].nowcolor();
@@ -486,14 +486,14 @@ public class hokmdice : MonoBehaviour
                 // Counts checkers on highlighted rows; leds must have 24 entries matching rows.
                 if(control.leds[i].active)
                 {
-                    cunt=cunt+control.rows[i].nownumberpawn();
+                    count=count+control.rows[i].nownumberpawn();
                 }
-                if(cunt>2)
+                if(count>2)
                 {
                     break;
                 }
             }
-            if(cunt==1)
+            if(count==1)
             {
                 Debug.Log("hokme dice cal2*********************************************");
                 if(control.dicenumber[0]>control.dicenumber[1])

@@ -254,18 +254,18 @@ public class row : MonoBehaviour {
 		Debug.Log(number);
 		
 		if ( ! bbrain.gpt [55].active && bbrain.row1 == null) {
-			int b = 0;
+			int die = 0;
 			// Points 0 and 25 use the bear-off calculation. A result of -1 or lower means no die
 			// fits exactly.
 			if(number==0 ||  number ==25){
-				b = bbrain.hkm.calculate_out(number);
+				die = bbrain.hkm.calculate_out(number);
 			}else{
 				
-				b= bbrain.hkm.claculate(number);
+				die= bbrain.hkm.calculate(number);
 			}
-			Debug.Log("b is "+b);
-			if( b > -1 ) {
-				bbrain.clickrow(gameObject,bbrain.dicenumber[b]);
+			Debug.Log("b is "+die);
+			if( die > -1 ) {
+				bbrain.clickrow(gameObject,bbrain.dicenumber[die]);
 			}else if(bbrain.maxd){
 				if(!bbrain.clickrow(gameObject,bbrain.maxdice())){
 					bbrain.clickrow(gameObject,bbrain.mindice());
@@ -313,26 +313,26 @@ public class row : MonoBehaviour {
 		// point in the mover's colour.
 		if (bbrain.numberdice_exist () == 2 && bbrain.number_row_can_move (number) == 2 && bbrain.myturn == color ) {
 			if (bbrain.myturn == "white") {
-				if(bbrain.deadrowwhite.GetComponent<row>().nownumberpawn()>0 && gameObject == bbrain.deadrowwhite.gameObject && bbrain.hkm.claculate(number) < 0 && bbrain.hkm.calculate_out(number) < 0){
+				if(bbrain.deadrowwhite.GetComponent<row>().nownumberpawn()>0 && gameObject == bbrain.deadrowwhite.gameObject && bbrain.hkm.calculate(number) < 0 && bbrain.hkm.calculate_out(number) < 0){
 					onmoused = true;
 				}
 
 			}
 			else if (bbrain.myturn =="black"){
-				if(bbrain.deadrowblack.GetComponent<row>().nownumberpawn()>0&& gameObject == bbrain.deadrowblack.gameObject  && bbrain.hkm.claculate(number) <0  && bbrain.hkm.calculate_out(number) < 0){
+				if(bbrain.deadrowblack.GetComponent<row>().nownumberpawn()>0&& gameObject == bbrain.deadrowblack.gameObject  && bbrain.hkm.calculate(number) <0  && bbrain.hkm.calculate_out(number) < 0){
 					onmoused = true;
 				}
 				
 			}
 			
 		
-			if(bbrain.deadrowblack.GetComponent<row>().nownumberpawn()==0  && bbrain.deadrowwhite.GetComponent<row>().nownumberpawn()==0  && bbrain.hkm.claculate(number) < 0   && bbrain.hkm.calculate_out(number) < 0 ){
+			if(bbrain.deadrowblack.GetComponent<row>().nownumberpawn()==0  && bbrain.deadrowwhite.GetComponent<row>().nownumberpawn()==0  && bbrain.hkm.calculate(number) < 0   && bbrain.hkm.calculate_out(number) < 0 ){
 				onmoused = true;
 			}
-			if(bbrain.myturn == "white"  && bbrain.deadrowwhite.GetComponent<row>().nownumberpawn()==0   && bbrain.hkm.claculate(number) < 0  && bbrain.hkm.calculate_out(number) < 0 ){
+			if(bbrain.myturn == "white"  && bbrain.deadrowwhite.GetComponent<row>().nownumberpawn()==0   && bbrain.hkm.calculate(number) < 0  && bbrain.hkm.calculate_out(number) < 0 ){
 				onmoused = true;
 			}
-			if(bbrain.myturn == "black" && bbrain.deadrowblack.GetComponent<row>().nownumberpawn()==0  && bbrain.hkm.claculate(number) < 0  && bbrain.hkm.calculate_out(number) < 0 ){
+			if(bbrain.myturn == "black" && bbrain.deadrowblack.GetComponent<row>().nownumberpawn()==0  && bbrain.hkm.calculate(number) < 0  && bbrain.hkm.calculate_out(number) < 0 ){
 				onmoused = true;
 				
 			}
@@ -356,13 +356,13 @@ public class row : MonoBehaviour {
 	}
 	public void minimize(float y){
 		int i;
-		float num;
+		float spacing;
 		float maxheight = 3;
 		// The stack is squeezed into a height of 3. For example, 6 checkers gives a spacing of
 		// 0.5. Slot 0 stays fixed.
-		num = maxheight / nownumberpawn ();
+		spacing = maxheight / nownumberpawn ();
 		for (i = 1 ; i<15 ; i ++){
-			slice[i].transform.position = new Vector3 ( slice[0].transform.position.x ,slice[0].transform.position.y -i*num , 0 );
+			slice[i].transform.position = new Vector3 ( slice[0].transform.position.x ,slice[0].transform.position.y -i*spacing , 0 );
 		}
 		for (i = 1 ; i<15 ; i ++){
 			if(nowpawn[i] != null){
@@ -372,11 +372,11 @@ public class row : MonoBehaviour {
 	}
 	public void maximize(float y){
 		int i;
-		float num;
+		float spacing;
 		float maxheight = 3;
-		num = maxheight / nownumberpawn ();
+		spacing = maxheight / nownumberpawn ();
 		for (i = 1 ; i<15 ; i ++){
-			slice[i].transform.position = new Vector3 ( slice[0].transform.position.x ,slice[0].transform.position.y +i*num , 0 );
+			slice[i].transform.position = new Vector3 ( slice[0].transform.position.x ,slice[0].transform.position.y +i*spacing , 0 );
 		}
 		for (i = 1 ; i<15 ; i ++){
 			if(nowpawn[i] != null){

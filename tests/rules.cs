@@ -13,13 +13,13 @@ public class rules
 		// white on 11 with 3 and 5: 8 further is closed, and only after the 5 can another checker use the 3
 		g.board("white", (10, 1, "white"), (2, 1, "white"), (18, 2, "black"), (7, 2, "black"));
 		g.dice(3, 5);
-		Assert.Equal(1, g.c.hkm.claculate(11));
-		Assert.Equal(-1, g.c.hkm.claculate(3));
+		Assert.Equal(1, g.c.hkm.calculate(11));
+		Assert.Equal(-1, g.c.hkm.calculate(3));
 		g.board("black", (13, 1, "black"), (21, 1, "black"), (5, 2, "white"), (16, 2, "white"));
 		g.dice(3, 5);
-		Assert.Equal(1, g.c.hkm.claculate(14));
+		Assert.Equal(1, g.c.hkm.calculate(14));
 		g.dice(3, 3, 3, 3);
-		Assert.Equal(-1, g.c.hkm.claculate(14));
+		Assert.Equal(-1, g.c.hkm.calculate(14));
 	}
 
 	[Fact]
@@ -42,11 +42,11 @@ public class rules
 		// after the 1 the straggler stands on 18 and the checker on 21 may not bear off with the 6
 		g.board("white", (16, 1, "white"), (20, 1, "white"), (23, 2, "black"));
 		g.dice(1, 6);
-		Assert.Equal(1, g.c.hkm.claculate(17));
+		Assert.Equal(1, g.c.hkm.calculate(17));
 		// the 4 bears off the checker on 21 and the 1 does not: with 23 closed, only the 4 first leaves a second move
 		g.board("white", (18, 1, "white"), (20, 1, "white"), (22, 2, "black"));
 		g.dice(1, 4);
-		Assert.Equal(1, g.c.hkm.claculate(21));
+		Assert.Equal(1, g.c.hkm.calculate(21));
 	}
 
 	[Fact]

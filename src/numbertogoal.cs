@@ -10,7 +10,7 @@ public class numbertogoal : MonoBehaviour
     public Text othertext;
     int mysum;
     int othersum;
-    int lasttempw,lasttempb;
+    int lastrawb,lastraww;
     int myout;
     int otherout;
     public controler control;
@@ -32,8 +32,8 @@ public class numbertogoal : MonoBehaviour
     {
         mysum=0;
         othersum=0;
-        lasttempw=0;
-        lasttempb=0;
+        lastrawb=0;
+        lastraww=0;
         myout=0;
         otherout=0;
         calculate();
@@ -84,8 +84,8 @@ public class numbertogoal : MonoBehaviour
             }
         }
 
-        int wtemp=sumb;
-        int btemp=sumw;
+        int rawb=sumb;
+        int raww=sumw;
 
 
 
@@ -96,30 +96,29 @@ public class numbertogoal : MonoBehaviour
         {
             if(myout<deadb.nownumberpawn())
             {
-                sumb=mysum+(24-(lasttempw-sumb)+1);
+                sumb=mysum+(24-(lastrawb-sumb)+1);
             }
             if(otherout<deadw.nownumberpawn())
             {
-                sumw=othersum+(24-(lasttempb-sumw)+1);
+                sumw=othersum+(24-(lastraww-sumw)+1);
             }
         }
         if(control.myturn=="white")
         {
             if(myout<deadw.nownumberpawn())
             {
-                sumw=mysum+(24-(lasttempb-sumw)+1);
+                sumw=mysum+(24-(lastraww-sumw)+1);
             }
             if(otherout<deadb.nownumberpawn())
             {
-                sumb=othersum+(24-(lasttempw-sumb)+1);
+                sumb=othersum+(24-(lastrawb-sumb)+1);
             }
         }
 
 
-        // Saves the raw sums for the next delta; wtemp holds black's and btemp white's, named
-        // opposite to their content.
-        lasttempb=btemp;
-        lasttempw=wtemp;
+        // Saves the raw sums for the next delta.
+        lastraww=raww;
+        lastrawb=rawb;
 
         if(control.myturn=="black")
         {

@@ -92,40 +92,40 @@ public class rowgame : MonoBehaviour {
 		movie.gameObject.SetActive(true);
 		movie.getfile(c.filmurl+tx[4].text);
 	}
-	public void set_ticket(string num,string title,string topic,string prority,string time,string text,string close)
+	public void set_ticket(string num,string topic,string priority,string title,string time,string text,string close)
 	{
 		index=System.Convert.ToInt32(num);
 		tx[0].text=num;
-		tx[1].text=prority;
+		tx[1].text=title;
 		tx[1].GetComponent<persian_text>().checkme();
 
-		tx[2].text=topic;tx[3].text=title;tx[4].text=time;
+		tx[2].text=priority;tx[3].text=topic;tx[4].text=time;
 		s=text;
 		s1=close;
 	}
-	public void set_cashout(string num,string title,string topic,string prority,string time,string fill)
+	public void set_cashout(string num,string cheap,string cart,string time,string checks,string fill)
 	{
 		index=System.Convert.ToInt32(num);
-		tx[0].text=num;tx[1].text=title;tx[3].text=topic;
-		tx[2].text=prority;
+		tx[0].text=num;tx[1].text=cheap;tx[3].text=cart;
+		tx[2].text=time;
 		tx[5].text=fill;
-		checker[0].GetComponent<Image>().fillAmount=float.Parse(fill)/float.Parse(title);
+		checker[0].GetComponent<Image>().fillAmount=float.Parse(fill)/float.Parse(cheap);
 		string x=string.Empty;
 		if(PlayerPrefs.GetInt("lang")==1)
 		{
-		if(time=="0")x="pending";
-		if(time=="1")x="accepted";
-		if(time=="2")x="rejected by return money";
-		if(time=="3")x="rejected without return money";
-		if(Convert.ToInt32(fill)>0 && Convert.ToInt32(fill)<Convert.ToInt32(title))x="in process";
+		if(checks=="0")x="pending";
+		if(checks=="1")x="accepted";
+		if(checks=="2")x="rejected by return money";
+		if(checks=="3")x="rejected without return money";
+		if(Convert.ToInt32(fill)>0 && Convert.ToInt32(fill)<Convert.ToInt32(cheap))x="in process";
 		}
 		if(PlayerPrefs.GetInt("lang")==0)
 		{
-			if(time=="0")x="در انتظار";
-			if(time=="1")x="پذیرفته شد";
-			if(time=="2")x="پول برگشت داده شد";
-			if(time=="3")x="رد شد";
-			if(Convert.ToInt32(fill)>0 && Convert.ToInt32(fill)<Convert.ToInt32(title))x="در حال انجام";
+			if(checks=="0")x="در انتظار";
+			if(checks=="1")x="پذیرفته شد";
+			if(checks=="2")x="پول برگشت داده شد";
+			if(checks=="3")x="رد شد";
+			if(Convert.ToInt32(fill)>0 && Convert.ToInt32(fill)<Convert.ToInt32(cheap))x="در حال انجام";
 		}
 		tx[4].text=x;
 		tx[4].GetComponent<persian_text>().checkme();

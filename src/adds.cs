@@ -27,9 +27,8 @@ public class adds : MonoBehaviour {
                 Texture2D texture = imageURLWWW.texture;
                 if (texture != null)
                 {
-                    Sprite spri = new Sprite();
                     // Uses the whole texture with the pivot at the bottom-left corner.
-                    spri = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
+                    Sprite spri = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
                     ads[i].sprite = spri;
                 }
                 yield return null;

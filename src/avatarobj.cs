@@ -26,8 +26,8 @@ public class avatarobj : MonoBehaviour {
         glass.sprite = glasssp[System.Convert.ToInt32(val[2])];
 
 
-        controler conntroler = GameObject.Find("controler").GetComponent<controler>();
-        conntroler.avatarstring = s;
+        controler control = GameObject.Find("controler").GetComponent<controler>();
+        control.avatarstring = s;
     }
     
 }

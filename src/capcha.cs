@@ -28,9 +28,7 @@ public class capcha : MonoBehaviour {
 	public IEnumerator connect(string sub_url)
     {
 
-		UTF8Encoding encoding = new UTF8Encoding();
-        string url = server;
-		WWW www = new WWW(url);
+		WWW www = new WWW(server);
         yield return www;
         if (www.error == null)
         {

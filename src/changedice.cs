@@ -30,8 +30,6 @@ public class changedice : MonoBehaviour {
             control.dicenumber[1] = c;
             control.mydicem[0].GetComponent<SpriteRenderer>().sprite = control.diceA[control.dicenumber[0] - 1];
             control.mydicem[1].GetComponent<SpriteRenderer>().sprite = control.diceA[control.dicenumber[1] - 1];
-            bool cc = control.dicehilight[0].active;
-            bool cd = control.dicehilight[1].active;
 
             // Each swap flips maxd.
             if (control.maxd == true)

@@ -13,16 +13,15 @@ public class chat : MonoBehaviour {
         // not be empty, because p[0] is read.
         if (System.Array.IndexOf(alphabet, p[0].ToString().ToLower()) == -1)
         {
-            int rr=0;
             // Long text is split into 35-character chunks, each shaped and ended with a newline.
-            // For example, 80 characters gives rr 2 and chunks 0-34, 35-69 and 70-79. A length
+            // For example, 80 characters gives chunks 2 and parts 0-34, 35-69 and 70-79. A length
             // that is a multiple of 35 adds an empty last line.
-            rr = s.Length / 35;
+            int chunks = s.Length / 35;
             PersianMaker converter = new PersianMaker();
-            string Tlen = string.Empty;
-            if (rr > 0)
+            string shaped = string.Empty;
+            if (chunks > 0)
             {
-                for (int t = 0; t < rr + 1; t++)
+                for (int t = 0; t < chunks + 1; t++)
                 {
                     int l = 35;
                     int j = 35 * t;
@@ -34,11 +33,11 @@ public class chat : MonoBehaviour {
                     {
                         l = (s.Length - j);
                     }
-                    string hop = s.Substring(j, l);
-                    hop = converter.ToPersian(hop).Replace("\n", string.Empty);
-                    Tlen = Tlen + hop + "\n";
+                    string chunk = s.Substring(j, l);
+                    chunk = converter.ToPersian(chunk).Replace("\n", string.Empty);
+                    shaped = shaped + chunk + "\n";
                 }
-                tx.text = Tlen;
+                tx.text = shaped;
             }
             else
             {

@@ -27,7 +27,7 @@ public class lang : MonoBehaviour
         {
             list_image[i].sprite=list_imageFA[i];
         }
-        PersianSupportForSilverlight.PersianMaker PersianMaker = new PersianSupportForSilverlight.PersianMaker();
+        PersianSupportForSilverlight.PersianMaker converter = new PersianSupportForSilverlight.PersianMaker();
             // While English is shown (its checkbox on), saves the current texts as English before
             // overwriting, so changeEN restores whatever was shown, not the inspector values.
             if(checkbox[1].activeSelf)
@@ -41,7 +41,7 @@ public class lang : MonoBehaviour
             list_text[i].font=myNewFont;
             // ToPersian reshapes the glyphs, and newlines it inserts are stripped so labels stay
             // on one line.
-            list_text[i].text=PersianMaker.ToPersian(list_text[i].text).Replace("\n",string.Empty);
+            list_text[i].text=converter.ToPersian(list_text[i].text).Replace("\n",string.Empty);
         }
         if(checkbox[1].activeSelf)
         for(int i=0;i<list_input.Length;i++)
@@ -53,7 +53,7 @@ public class lang : MonoBehaviour
             list_input[i].placeholder.GetComponent<Text>().text=list_inputFA[i];
             list_input[i].placeholder.GetComponent<Text>().font=myNewFont;
             
-            list_input[i].placeholder.GetComponent<Text>().text=PersianMaker.ToPersian(list_inputFA[i]).Replace("\n",string.Empty);
+            list_input[i].placeholder.GetComponent<Text>().text=converter.ToPersian(list_inputFA[i]).Replace("\n",string.Empty);
         }
 
         checkbox[0].SetActive(true);

@@ -129,8 +129,7 @@ public class observer : MonoBehaviour {
 	public string levelbandi(int level){
 		int nlevel = 1;
 		int n = 1;
-		int sum = 0;
-		sum = 100;
+		int sum = 100;
 		while(sum<100000){
 			if(level>sum){
 				nlevel++;

@@ -43,8 +43,7 @@ public class robot : MonoBehaviour {
 
 	}
 	private bool checkjoftsaz(int i ,int j){
-		int k = 0;
-		k = dec( i ,  j);
+		int k = dec( i ,  j);
 		// Two own points qualify only when their distance equals the difference between the two
 		// dice.
 		if ( k == dec(control.dicenumber[0],control.dicenumber[1]) ) {

@@ -311,8 +311,7 @@ public class tournoment : MonoBehaviour {
 		offplayer2();
 		if(rand==1)
 		{
-			int x=0;
-			x=box[4].Pose(username);
+			int x=box[4].Pose(username);
 			
 			if(x==1)
 			{
@@ -350,8 +349,7 @@ public class tournoment : MonoBehaviour {
 		else if(rand==2)
 		{
 			
-			int x=0;
-			x=box[6].Pose(username);
+			int x=box[6].Pose(username);
 			if(x==1)
 			{
                 control.otherusername.username = box[6].username[1].text;
@@ -383,8 +381,7 @@ public class tournoment : MonoBehaviour {
 		if(rand>2)rand=2;
 		if(rand==1)
 		{
-			int x=0;
-			x=box[4].Pose(username);
+			int x=box[4].Pose(username);
 			if(x==1)
 			{
 				
@@ -422,8 +419,7 @@ public class tournoment : MonoBehaviour {
 		}
 		else if(rand==2)
 		{
-			int x=0;
-			x=box[6].Pose(username);
+			int x=box[6].Pose(username);
 			if(x==1)
 			{
 				control.otherusername.username=box[6].username[1].text;

@@ -1,13 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Awake logs "active3" before Start logs "active".
+/// </summary>
 public class checkdis : MonoBehaviour {
 
-    /// <summary>
-    /// Awake logs "active3" before Start logs "active".
-    /// </summary>
-    public checkdis()
-    {
-    }
 	void Start () {
         Debug.Log("active");	
 	}

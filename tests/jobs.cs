@@ -1,4 +1,4 @@
-// One test a job (../shared/jobs.md), each started as the running game starts it: a server message, a click, a button.
+// One test a job, each started as the running game starts it: a server message, a click, a button.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
